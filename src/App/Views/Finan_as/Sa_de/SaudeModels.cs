@@ -1,0 +1,9 @@
+namespace GestaoFinanceira.Models.Saude;
+
+public enum SaudePerfilUtilizador
+{
+    Simples,
+    Recorrente,
+    Intensivo,
+    Personalizado
+}
