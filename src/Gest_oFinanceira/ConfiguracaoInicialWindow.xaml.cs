@@ -163,6 +163,7 @@ namespace GestaoFinanceira
                 return;
             }
 
+            TraducaoService.DefinirIdioma(UtilizadorCriado.Idioma);
             var mainWindow = new MainWindow(UtilizadorCriado);
             mainWindow.Show();
             Close();

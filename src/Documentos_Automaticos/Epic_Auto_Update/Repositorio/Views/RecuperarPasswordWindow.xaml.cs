@@ -199,11 +199,20 @@ public partial class RecuperarPasswordWindow : Window
             return;
         }
 
-        bool alterado = AuthService.RecuperarPasswordComPin(
-            email,
-            pin,
-            password,
-            out string mensagem);
+        string mensagem;
+        bool alterado = estadoContaAtual == AuthService.EstadoRecuperacaoConta.ExisteSemPin
+            ? AuthService.RecuperarContaAntigaSemPin(
+                email,
+                password,
+                confirmar,
+                TxtNovoPin.Password.Trim(),
+                TxtConfirmarNovoPin.Password.Trim(),
+                out mensagem)
+            : AuthService.RecuperarPasswordComPin(
+                email,
+                pin,
+                password,
+                out mensagem);
 
         if (!alterado)
         {
