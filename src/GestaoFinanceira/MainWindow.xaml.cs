@@ -12,6 +12,11 @@ namespace GestaoFinanceira
     {
         private Utilizador utilizador;
 
+        // O ciclo mostrado: o atual, ou um anterior (modo histórico), cujos comprovativos abrem só para consulta.
+        private PeriodoFinanceiro periodoAtual;
+
+        private bool CicloFechado => periodoAtual.DataFim < DateTime.Today;
+
         public MainWindow(Utilizador utilizador)
         {
             InitializeComponent();
@@ -19,6 +24,7 @@ namespace GestaoFinanceira
 
             this.utilizador = utilizador;
             TxtUtilizador.Text = utilizador.Nome;
+            periodoAtual = PeriodoFinanceiro.ObterCiclo(utilizador.DiaInicioCiclo, DateTime.Today);
 
             Loaded += (_, _) => CarregarTudo();
         }
