@@ -5,14 +5,14 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using GestaoFinanceira.Services;
-using Cartao = GestaoFinanceira.Models.Cartao;
+using Cartao = GestaoFinanceira.Cartao;
 
 namespace GestaoFinanceira
 {
     public partial class NovoPlaneamentoWindow
     {
         private readonly GestaoFinanceira.Models.Utilizador utilizadorAtual;
-        private readonly List<GestaoFinanceira.Models.Cartao> cartoes;
+        private readonly List<GestaoFinanceira.Cartao> cartoes;
         private readonly GestaoFinanceira.Models.Planeamento? planeamentoEdicao;
 
         public GestaoFinanceira.Models.Planeamento? NovoPlaneamento { get; private set; }
@@ -21,27 +21,27 @@ namespace GestaoFinanceira
         {
             public int? Id { get; set; }
             public string Nome { get; set; } = "";
-            public GestaoFinanceira.Models.Cartao? Cartao { get; set; }
+            public GestaoFinanceira.Cartao? Cartao { get; set; }
         }
 
-        public NovoPlaneamentoWindow(GestaoFinanceira.Models.Utilizador utilizador,List<GestaoFinanceira.Models.Cartao> cartoesDisponiveis)
+        public NovoPlaneamentoWindow(GestaoFinanceira.Models.Utilizador utilizador,List<GestaoFinanceira.Cartao> cartoesDisponiveis)
         {
             utilizadorAtual = utilizador;
 
             InitializeComponent();
             AppIconService.Aplicar(this);
-            cartoes = cartoesDisponiveis ?? new List<GestaoFinanceira.Models.Cartao>();
+            cartoes = cartoesDisponiveis ?? new List<GestaoFinanceira.Cartao>();
             planeamentoEdicao=null;
             InicializarJanela();
         }
 
-        public NovoPlaneamentoWindow(GestaoFinanceira.Models.Utilizador utilizador, List<GestaoFinanceira.Models.Cartao> cartoesDisponiveis,GestaoFinanceira.Models.Planeamento planeamento)
+        public NovoPlaneamentoWindow(GestaoFinanceira.Models.Utilizador utilizador, List<GestaoFinanceira.Cartao> cartoesDisponiveis,GestaoFinanceira.Models.Planeamento planeamento)
         {
             utilizadorAtual = utilizador;
 
             InitializeComponent();
             AppIconService.Aplicar(this);
-            cartoes = cartoesDisponiveis ?? new List<GestaoFinanceira.Models.Cartao>();
+            cartoes = cartoesDisponiveis ?? new List<GestaoFinanceira.Cartao>();
             planeamentoEdicao = planeamento;
             InicializarJanela();
             CarregarPlaneamentoParaEdicao();

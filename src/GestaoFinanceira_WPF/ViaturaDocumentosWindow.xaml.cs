@@ -907,5 +907,20 @@ namespace GestaoFinanceira
 
             e.Handled = true;
         }
+
+        private static T? EncontrarPai<T>(DependencyObject filho) where T : DependencyObject
+        {
+            DependencyObject? atual = System.Windows.Media.VisualTreeHelper.GetParent(filho);
+
+            while (atual != null)
+            {
+                if (atual is T pai)
+                    return pai;
+
+                atual = System.Windows.Media.VisualTreeHelper.GetParent(atual);
+            }
+
+            return null;
+        }
     }
 }

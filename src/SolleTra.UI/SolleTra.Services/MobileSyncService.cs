@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using GestaoFinanceira.Models.Mobile;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Logging;
 

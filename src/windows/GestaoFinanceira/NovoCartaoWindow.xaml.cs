@@ -412,6 +412,101 @@ namespace GestaoFinanceira
             TxtErro.Visibility = Visibility.Visible;
         }
 
+        private void BtnGuardar_Click(object sender, RoutedEventArgs e)
+        {
+            TxtErro.Visibility = Visibility.Collapsed;
+
+            var itemTipo = CmbTipoCartao.SelectedItem as ComboBoxItem;
+            string tipoCodigo = itemTipo?.Tag?.ToString() ?? "bank";
+
+            string apelido = TxtApelido.Text.Trim();
+            string titular = TxtTitular.Text.Trim();
+            string numero = TxtNumeroCartao.Text.Replace(" ", "").Trim();
+
+            if (string.IsNullOrWhiteSpace(apelido))
+            {
+                MostrarErro(TraducaoService.Texto("Msg_ApelidoCartaoObrigatorio"));
+                return;
+            }
+
+            if (string.IsNullOrWhiteSpace(titular))
+            {
+                MostrarErro(TraducaoService.Texto("Msg_TitularCartaoObrigatorio"));
+                return;
+            }
+
+            bool numeroMascarado = NumeroCartaoEstaMascarado(numero);
+
+            if (!numeroMascarado && (numero.Length < 13 || numero.Length > 19 || !numero.All(char.IsDigit)))
+            {
+                MostrarErro(TraducaoService.Texto("Msg_NumeroCartaoValido"));
+                return;
+            }
+
+            string plafondTotal = "0,00 €";
+            int diaFecho = 0;
+            int diaPagamento = 0;
+
+            if (tipoCodigo == "credit")
+            {
+                if (!decimal.TryParse(
+                    LimparMoedaParaInput(TxtPlafondTotal.Text).Replace(",", "."),
+                    System.Globalization.NumberStyles.Any,
+                    System.Globalization.CultureInfo.InvariantCulture,
+                    out decimal plafond)
+                    || plafond <= 0)
+                {
+                    MostrarErro(TraducaoService.Texto("Msg_PlafondCartaoCreditoValido"));
+                    return;
+                }
+
+                if (CmbDiaFecho.SelectedItem is not int diaFechoSelecionado)
+                {
+                    MostrarErro(TraducaoService.Texto("Msg_SelecionarDiaFechoCartaoCredito"));
+                    return;
+                }
+
+                if (CmbDiaPagamento.SelectedItem is not int diaPagamentoSelecionado)
+                {
+                    MostrarErro(TraducaoService.Texto("Msg_SelecionarDiaPagamentoCartaoCredito"));
+                    return;
+                }
+
+                plafondTotal = plafond.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " €";
+                diaFecho = diaFechoSelecionado;
+                diaPagamento = diaPagamentoSelecionado;
+            }
+
+            var itemRede = CmbRede.SelectedItem as ComboBoxItem;
+            var itemCor = CmbCorTema.SelectedItem as ComboBoxItem;
+
+            NovoCartao = new Cartao
+            {
+                Id = cartaoEditar?.Id ?? 0,
+                UtilizadorId = cartaoEditar?.UtilizadorId ?? 0,
+                TipoCartao = ObterCodigoInternoTipoCartao(tipoCodigo),
+                Apelido = apelido,
+                Titular = titular,
+                Ultimos4Digitos = numeroMascarado ? cartaoEditar!.Ultimos4Digitos : numero.Substring(numero.Length - 4),
+                NumeroCartaoProtegido = numeroMascarado ? cartaoEditar!.NumeroCartaoProtegido : CryptoService.Proteger(numero),
+                ValidadeMes = CmbMes.SelectedItem?.ToString() ?? "",
+                ValidadeAno = CmbAno.SelectedItem?.ToString() ?? "",
+                Rede = itemRede?.Content?.ToString() ?? "",
+                MetodoAssociado = cartaoEditar?.MetodoAssociado ?? "",
+                CorTema = itemCor?.Tag?.ToString() ?? "#1F2937",
+                PlafondTotal = plafondTotal,
+                PlafondDisponivel = cartaoEditar != null && cartaoEditar.EhCartaoCredito && tipoCodigo == "credit"
+                    ? cartaoEditar.PlafondDisponivel
+                    : plafondTotal,
+                DiaFecho = diaFecho,
+                DiaPagamento = diaPagamento,
+                Ativo = cartaoEditar?.Ativo ?? true
+            };
+
+            DialogResult = true;
+            Close();
+        }
+
         private void BtnCancelar_Click(object sender, RoutedEventArgs e)
         {
             DialogResult = false;

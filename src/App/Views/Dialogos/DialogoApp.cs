@@ -12,5 +12,6 @@ public enum TipoConfirmacaoApp
 {
     Normal,
     Aviso,
-    Perigo
+    Perigo,
+    Informacao
 }
