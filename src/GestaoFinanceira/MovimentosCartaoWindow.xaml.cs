@@ -382,7 +382,7 @@ namespace GestaoFinanceira
             return chave switch {
                 "salary" or "ordenado" => TraducaoService.Texto("Categoria_Ordenado"),
                 "meal_allowance" or "subsídio de alimentação" or "subsidio de alimentacao" => TraducaoService.Texto("Categoria_SubsidioAlimentacao"),
-                "borrowed_money" or "dinheiro emprestado" => TraducaoService.Texto("Categoria_DinheiroEmprestado"),
+                "loan_repayment" or "dinheiro emprestado" => TraducaoService.Texto("Categoria_DinheiroEmprestado"),
                 "bonus" or "prémio" or "premio" => TraducaoService.Texto("Categoria_Premio"),
                 "investment" or "investimento" => TraducaoService.Texto("Categoria_Investimento"),
                 "commission" or "comissão" or "comissao" => TraducaoService.Texto("Categoria_Comissao"),

@@ -483,7 +483,7 @@ namespace GestaoFinanceira
                     "Categoria_SubsidioAlimentacao");
 
             if (
-                valor == "borrowed_money"
+                valor == "loan_repayment"
                 || valor == "dinheiro emprestado"
             )
                 return TraducaoService.Texto(

@@ -248,7 +248,7 @@ namespace GestaoFinanceira
                 return TraducaoService.Texto("Categoria_SubsidioAlimentacao");
             }
 
-            if (valor == "borrowed_money" || valor == "dinheiro emprestado")
+            if (valor == "loan_repayment" || valor == "dinheiro emprestado")
             {
                 return TraducaoService.Texto("Categoria_DinheiroEmprestado");
             }
