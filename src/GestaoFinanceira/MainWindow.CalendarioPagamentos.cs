@@ -1,8 +1,10 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using GestaoFinanceira.Services;
 
 namespace GestaoFinanceira
 {
@@ -59,5 +61,35 @@ namespace GestaoFinanceira
         public bool EstaDeFerias { get; set; } = false;
         public string TextoFerias { get; set; } = "";
         public Visibility MostrarFerias { get; set; } = Visibility.Collapsed;
+    }
+
+    public partial class MainWindow
+    {
+        // Os recebimentos e despesas do ciclo para o CalendarioCicloWindow, com a OrdemEstado que ele lê:
+        // 0 pendente, 1 recebido, 2 despesa paga, 3 despesa paga em parte.
+        private List<CalendarioPagamentoItem> CriarPagamentosCalendario()
+        {
+            var tipoTexto = new TipoMovimentoParaTextoConverter();
+            var categoriaTexto = new CategoriaParaTextoConverter();
+            var estadoTexto = new EstadoParaTextoConverter();
+
+            return DashboardService.Calcular(utilizador, periodoAtual).Movimentos
+                .Where(m => m.Tipo == AppCodes.TipoRecebimento || m.Tipo == AppCodes.TipoDespesa)
+                .Select(m => new CalendarioPagamentoItem
+                {
+                    Data = DateTime.ParseExact(m.Data, "dd/MM/yyyy", CultureInfo.InvariantCulture),
+                    Tipo = tipoTexto.Convert(m.Tipo, typeof(string), null!, CultureInfo.CurrentCulture).ToString() ?? "",
+                    Descricao = m.Descricao,
+                    Categoria = categoriaTexto.Convert(m.Categoria, typeof(string), null!, CultureInfo.CurrentCulture).ToString() ?? "",
+                    Valor = m.Valor,
+                    EstadoTexto = estadoTexto.Convert(m.Estado, typeof(string), null!, CultureInfo.CurrentCulture).ToString() ?? "",
+                    TemPagamentoParcial = m.TemPagamentoParcial,
+                    OrdemEstado = m.Estado == AppCodes.EstadoRecebido ? 1
+                        : m.Estado == AppCodes.EstadoPago ? 2
+                        : m.Estado == AppCodes.EstadoParcial ? 3
+                        : 0
+                })
+                .ToList();
+        }
     }
 }

@@ -26,13 +26,34 @@ namespace GestaoFinanceira
             TxtUtilizador.Text = utilizador.Nome;
             periodoAtual = PeriodoFinanceiro.ObterCiclo(utilizador.DiaInicioCiclo, DateTime.Today);
 
-            Loaded += (_, _) => CarregarTudo();
+            Task.Run(() => BackupSemanalService.CriarBackupSemanalSeNecessario(utilizador));
+
+            Loaded += (_, _) =>
+            {
+                CarregarTudo();
+                MostrarMensagemGlobal();
+            };
+        }
+
+        private void MostrarMensagemGlobal()
+        {
+            AppConfig config = AppConfigService.ObterConfig();
+
+            if (config.MostrarMensagemGlobal)
+            {
+                new MensagemAppWindow(config.MensagemGlobalTitulo, config.MensagemGlobalTexto, TipoMensagemApp.Informacao,
+                    TraducaoService.Texto("Geral_Fechar")) { Owner = this }.ShowDialog();
+            }
         }
 
         // Cada área (ficheiro MainWindow.*.cs) implementa o seu Carregar…; recarrega tudo depois de
         // mudar de ciclo, de importar uma cópia de segurança ou de fechar as janelas de administração.
         public void CarregarTudo()
         {
+            TxtPeriodoCiclo.Text = periodoAtual.Nome;
+            TxtCicloFechado.Visibility = CicloFechado ? Visibility.Visible : Visibility.Collapsed;
+            BtnCicloSeguinte.IsEnabled = CicloFechado;
+
             CarregarDashboard();
             CarregarRecebimentos();
             CarregarDespesas();
@@ -65,6 +86,41 @@ namespace GestaoFinanceira
         partial void CarregarResponsabilidades();
         partial void CarregarRelatorios();
         partial void CarregarDefinicoes();
+
+        // Muda para o ciclo que contém a data; ao entrar num ciclo passado avisa do modo histórico.
+        private void MudarParaCiclo(DateTime data)
+        {
+            bool estavaFechado = CicloFechado;
+            periodoAtual = PeriodoFinanceiro.ObterCiclo(utilizador.DiaInicioCiclo, data);
+
+            if (CicloFechado && !estavaFechado && !Settings.Default.NaoMostrarAvisoModoHistorico)
+            {
+                var aviso = new ModoHistoricoWindow(periodoAtual) { Owner = this };
+
+                if (aviso.ShowDialog() == true && aviso.NaoMostrarNovamente)
+                {
+                    Settings.Default.NaoMostrarAvisoModoHistorico = true;
+                    Settings.Default.Save();
+                }
+            }
+
+            CarregarTudo();
+        }
+
+        private void BtnCicloAnterior_Click(object sender, RoutedEventArgs e)
+        {
+            MudarParaCiclo(periodoAtual.DataInicio.AddDays(-1));
+        }
+
+        private void BtnCicloSeguinte_Click(object sender, RoutedEventArgs e)
+        {
+            MudarParaCiclo(periodoAtual.DataFim.AddDays(1));
+        }
+
+        private void BtnCicloAtual_Click(object sender, RoutedEventArgs e)
+        {
+            MudarParaCiclo(DateTime.Today);
+        }
 
         private void BtnTerminarSessao_Click(object sender, RoutedEventArgs e)
         {
