@@ -82,7 +82,9 @@ namespace GestaoFinanceira
                     Descricao = m.Descricao,
                     Categoria = categoriaTexto.Convert(m.Categoria, typeof(string), null!, CultureInfo.CurrentCulture).ToString() ?? "",
                     Valor = m.Valor,
-                    EstadoTexto = estadoTexto.Convert(m.Estado, typeof(string), null!, CultureInfo.CurrentCulture).ToString() ?? "",
+                    EstadoTexto = m.Estado == AppCodes.EstadoParcial
+                        ? TraducaoService.Texto("Estado_Parcial")
+                        : estadoTexto.Convert(m.Estado, typeof(string), null!, CultureInfo.CurrentCulture).ToString() ?? "",
                     TemPagamentoParcial = m.TemPagamentoParcial,
                     OrdemEstado = m.Estado == AppCodes.EstadoRecebido ? 1
                         : m.Estado == AppCodes.EstadoPago ? 2
