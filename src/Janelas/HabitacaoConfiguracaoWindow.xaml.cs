@@ -52,7 +52,7 @@ namespace GestaoFinanceira
             DefinirTextoComboBoxItem(CmbMetodoPagamento, "bank_card", TraducaoService.Texto("Metodo_CartaoBancario"));
             DefinirTextoComboBoxItem(CmbMetodoPagamento, "credit_card", TraducaoService.Texto("Metodo_CartaoCredito"));
             DefinirTextoComboBoxItem(CmbMetodoPagamento, "meal_card", TraducaoService.Texto("Metodo_CartaoAlimentacao"));
-            DefinirTextoComboBoxItem(CmbMetodoPagamento, "mbway", "MB Way");
+            DefinirTextoComboBoxItem(CmbMetodoPagamento, "mb_way", "MB Way");
             DefinirTextoComboBoxItem(CmbMetodoPagamento, "cash", TraducaoService.Texto("Metodo_Dinheiro"));
             DefinirTextoComboBoxItem(CmbMetodoPagamento, "cheque", TraducaoService.Texto("Metodo_Cheque"));
             DefinirTextoComboBoxItem(CmbMetodoPagamento, "other", TraducaoService.Texto("Metodo_Outro"));

@@ -28,8 +28,8 @@ namespace GestaoFinanceira.Models
         private string estadoFiltro = "Todos";
         private string textoDescricaoFiltro = "";
         private string estadoBadgeTexto = "";
-        private Brush estadoBadgeBackground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#E5E7EB"));
-        private Brush estadoBadgeForeground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#374151"));
+        private Brush? estadoBadgeBackground;
+        private Brush? estadoBadgeForeground;
 
         private bool apenasAutomaticos;
         private bool apenasFixos;
@@ -339,7 +339,7 @@ namespace GestaoFinanceira.Models
         [JsonIgnore]
         public Brush EstadoBadgeBackground
         {
-            get => estadoBadgeBackground;
+            get => estadoBadgeBackground ??= new SolidColorBrush((Color)ColorConverter.ConvertFromString("#E5E7EB"));
             set
             {
                 estadoBadgeBackground = value;
@@ -350,7 +350,7 @@ namespace GestaoFinanceira.Models
         [JsonIgnore]
         public Brush EstadoBadgeForeground
         {
-            get => estadoBadgeForeground;
+            get => estadoBadgeForeground ??= new SolidColorBrush((Color)ColorConverter.ConvertFromString("#374151"));
             set
             {
                 estadoBadgeForeground = value;
