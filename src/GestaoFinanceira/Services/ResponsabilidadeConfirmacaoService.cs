@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Microsoft.Data.Sqlite;
 using GestaoFinanceira.Controls;
@@ -72,5 +73,80 @@ namespace GestaoFinanceira.Services
         public string TextoBotaoDesfazer => TraducaoService.Texto("Geral_Desfazer");
         public string TooltipBotaoDesfazer => TraducaoService.Texto("Responsabilidades_Tooltip_DesfazerConfirmacao");
         public string TextoConfirmadaNesteCiclo => TraducaoService.Texto("Responsabilidades_ConfirmadaNesteCiclo");
+    }
+
+    // As confirmações das responsabilidades de um ciclo (tabela ResponsabilidadesConfirmadas, uma por ciclo e chave).
+    public static class ResponsabilidadeConfirmacaoService
+    {
+        public static void Confirmar(int utilizadorId, string cicloReferencia, string chaveResponsabilidade)
+        {
+            using var connection = new SqliteConnection(DatabaseService.ConnectionString);
+            connection.Open();
+
+            using var command = new SqliteCommand(@"
+                INSERT OR IGNORE INTO ResponsabilidadesConfirmadas
+                    (UtilizadorId, CicloReferencia, ChaveResponsabilidade, DataConfirmacao)
+                VALUES
+                    (@UtilizadorId, @CicloReferencia, @ChaveResponsabilidade, @DataConfirmacao);
+            ", connection);
+
+            command.Parameters.AddWithValue("@UtilizadorId", utilizadorId);
+            command.Parameters.AddWithValue("@CicloReferencia", cicloReferencia);
+            command.Parameters.AddWithValue("@ChaveResponsabilidade", chaveResponsabilidade);
+            command.Parameters.AddWithValue("@DataConfirmacao", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+            command.ExecuteNonQuery();
+        }
+
+        public static void Desfazer(int utilizadorId, string cicloReferencia, string chaveResponsabilidade)
+        {
+            using var connection = new SqliteConnection(DatabaseService.ConnectionString);
+            connection.Open();
+
+            using var command = new SqliteCommand(@"
+                DELETE FROM ResponsabilidadesConfirmadas
+                WHERE UtilizadorId = @UtilizadorId
+                  AND CicloReferencia = @CicloReferencia
+                  AND ChaveResponsabilidade = @ChaveResponsabilidade;
+            ", connection);
+
+            command.Parameters.AddWithValue("@UtilizadorId", utilizadorId);
+            command.Parameters.AddWithValue("@CicloReferencia", cicloReferencia);
+            command.Parameters.AddWithValue("@ChaveResponsabilidade", chaveResponsabilidade);
+            command.ExecuteNonQuery();
+        }
+
+        public static List<ResponsabilidadeConfirmadaItem> ObterConfirmadas(int utilizadorId, string cicloReferencia)
+        {
+            var lista = new List<ResponsabilidadeConfirmadaItem>();
+
+            using var connection = new SqliteConnection(DatabaseService.ConnectionString);
+            connection.Open();
+
+            using var command = new SqliteCommand(@"
+                SELECT Id, UtilizadorId, CicloReferencia, ChaveResponsabilidade, DataConfirmacao
+                FROM ResponsabilidadesConfirmadas
+                WHERE UtilizadorId = @UtilizadorId
+                  AND CicloReferencia = @CicloReferencia;
+            ", connection);
+
+            command.Parameters.AddWithValue("@UtilizadorId", utilizadorId);
+            command.Parameters.AddWithValue("@CicloReferencia", cicloReferencia);
+
+            using var reader = command.ExecuteReader();
+
+            while (reader.Read())
+            {
+                lista.Add(new ResponsabilidadeConfirmadaItem
+                {
+                    Id = reader.GetInt32(0),
+                    UtilizadorId = reader.GetInt32(1),
+                    CicloReferencia = reader.GetString(2),
+                    ChaveResponsabilidade = reader.GetString(3),
+                    DataConfirmacao = reader.GetString(4)
+                });
+            }
+
+            return lista;
+        }
     }
 }
