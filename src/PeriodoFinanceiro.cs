@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace GestaoFinanceira
 {
@@ -27,6 +28,31 @@ namespace GestaoFinanceira
                 DataInicio = inicio,
                 DataFim = fim
             };
+        }
+
+        // A data do dia do mês dentro do ciclo: no mês do início ou no seguinte (o dia passa ao último do mês quando
+        // o mês é mais curto, sem sair do ciclo). É a data da linha de um recebimento ou despesa fixa no ciclo.
+        public DateTime DataDoDia(int dia)
+        {
+            DateTime NoMes(DateTime mes) =>
+                new DateTime(mes.Year, mes.Month, Math.Min(Math.Clamp(dia, 1, 31), DateTime.DaysInMonth(mes.Year, mes.Month)));
+
+            DateTime data = NoMes(DataInicio) >= DataInicio.Date ? NoMes(DataInicio) : NoMes(DataInicio.AddMonths(1));
+
+            return data > DataFim.Date ? DataFim.Date : data;
+        }
+
+        // Se a data de um registo (texto dd/MM/yyyy, como as janelas a guardam, ou yyyy-MM-dd) cai dentro do ciclo.
+        public bool Contem(string? data)
+        {
+            return DateTime.TryParseExact(
+                       data?.Trim(),
+                       new[] { "dd/MM/yyyy", "yyyy-MM-dd", "dd/MM/yyyy HH:mm:ss", "yyyy-MM-dd HH:mm:ss" },
+                       CultureInfo.InvariantCulture,
+                       DateTimeStyles.None,
+                       out DateTime dia)
+                   && dia.Date >= DataInicio.Date
+                   && dia.Date <= DataFim.Date;
         }
     }
 }

@@ -1,5 +1,6 @@
 using GestaoFinanceira.Data;
 using Microsoft.Data.Sqlite;
+using System.Globalization;
 
 namespace GestaoFinanceira.Services
 {
@@ -136,6 +137,46 @@ namespace GestaoFinanceira.Services
                     command.Parameters.AddWithValue("@Id", id);
                     command.ExecuteNonQuery();
                 }
+            }
+        }
+
+        // Garante, no ciclo mostrado, a linha de cada despesa fixa ativa (criada uma só vez por ciclo).
+        // Os ciclos já fechados ficam como estão.
+        public static void GerarDespesasDoCiclo(int utilizadorId, PeriodoFinanceiro periodo)
+        {
+            if (periodo.DataFim.Date < DateTime.Today)
+            {
+                return;
+            }
+
+            string ciclo = periodo.DataInicio.ToString("yyyy-MM", CultureInfo.InvariantCulture);
+
+            var jaGeradas = DespesaService.ObterDespesas(utilizadorId)
+                .Where(d => d.DespesaFixaId.HasValue && d.CicloReferencia == ciclo)
+                .Select(d => d.DespesaFixaId!.Value)
+                .ToHashSet();
+
+            foreach (var fixa in ObterDespesasFixas(utilizadorId).Where(f => f.Ativo && !jaGeradas.Contains(f.Id)))
+            {
+                string data = periodo.DataDoDia(fixa.DiaMovimento).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+
+                DespesaService.AdicionarDespesa(utilizadorId, new Despesa
+                {
+                    Data = data,
+                    DataReferenciaCiclo = data,
+                    DataPagamentoReal = data,
+                    Descricao = fixa.Descricao,
+                    Categoria = fixa.Categoria,
+                    Destino = fixa.Destino,
+                    Valor = fixa.Valor,
+                    Tipo = AppCodes.TipoFixo,
+                    Metodo = fixa.Metodo,
+                    Estado = fixa.EstadoInicial,
+                    Observacoes = fixa.Observacoes,
+                    GeradoAutomaticamente = true,
+                    DespesaFixaId = fixa.Id,
+                    CicloReferencia = ciclo
+                });
             }
         }
     }

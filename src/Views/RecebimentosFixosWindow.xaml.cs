@@ -284,6 +284,7 @@ namespace GestaoFinanceira
             recebimentoSelecionado.Ativo = editado.Ativo;
 
             RecebimentoFixoService.AtualizarRecebimentoFixo(recebimentoSelecionado);
+            RecebimentoService.AtualizarRecebimentosGeradosPorFixo(recebimentoSelecionado);
 
             CarregarRecebimentosFixos();
         }
@@ -309,6 +310,7 @@ namespace GestaoFinanceira
             }
 
             RecebimentoFixoService.EliminarRecebimentoFixo(recebimentoSelecionado.Id);
+            RecebimentoService.EliminarRecebimentosPorRecebimentoFixoId(recebimentoSelecionado.Id);
 
             CarregarRecebimentosFixos();
         }

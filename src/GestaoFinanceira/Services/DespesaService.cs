@@ -391,12 +391,128 @@ namespace GestaoFinanceira.Services
             return LerDespesa(reader);
         }
 
+        // Linhas geradas por uma fixa ainda por vir (data depois de hoje) e que ninguém editou à mão.
+        private const string CondicaoGeradasPorVir = @"
+                  AND GeradoAutomaticamente = 1
+                  AND COALESCE(EditadoManualmente, 0) = 0
+                  AND substr(Data, 7, 4) || '-' || substr(Data, 4, 2) || '-' || substr(Data, 1, 2) > @Hoje";
+
         public static void AtualizarDespesasGeradasPorFixo(DespesaFixa fixa)
         {
+            using var connection = new SqliteConnection(DatabaseService.ConnectionString);
+            connection.Open();
+
+            using var command = new SqliteCommand(@"
+                UPDATE Despesas
+                SET Descricao = @Descricao,
+                    Categoria = @Categoria,
+                    Destino = @Destino,
+                    Valor = @Valor,
+                    Metodo = @Metodo
+                WHERE DespesaFixaId = @DespesaFixaId" + CondicaoGeradasPorVir + ";", connection);
+
+            command.Parameters.AddWithValue("@Descricao", fixa.Descricao ?? "");
+            command.Parameters.AddWithValue("@Categoria", fixa.Categoria ?? "");
+            command.Parameters.AddWithValue("@Destino", fixa.Destino ?? "");
+            command.Parameters.AddWithValue("@Valor", fixa.Valor ?? "");
+            command.Parameters.AddWithValue("@Metodo", fixa.Metodo ?? "");
+            command.Parameters.AddWithValue("@DespesaFixaId", fixa.Id);
+            command.Parameters.AddWithValue("@Hoje", DateTime.Today.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+
+            command.ExecuteNonQuery();
         }
 
         public static void EliminarDespesasPorDespesaFixaId(int despesaFixaId)
         {
+            var ids = new List<int>();
+
+            using (var connection = new SqliteConnection(DatabaseService.ConnectionString))
+            {
+                connection.Open();
+
+                using var command = new SqliteCommand(@"
+                    SELECT Id
+                    FROM Despesas
+                    WHERE DespesaFixaId = @DespesaFixaId" + CondicaoGeradasPorVir + ";", connection);
+
+                command.Parameters.AddWithValue("@DespesaFixaId", despesaFixaId);
+                command.Parameters.AddWithValue("@Hoje", DateTime.Today.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+
+                using var reader = command.ExecuteReader();
+
+                while (reader.Read())
+                {
+                    ids.Add(reader.GetInt32(0));
+                }
+            }
+
+            foreach (int id in ids)
+            {
+                EliminarDespesa(id);
+            }
+        }
+
+        // O plafond do cartão de crédito segue as despesas pagas com ele: a nova consome-o, a editada acerta a
+        // diferença (ou passa de um cartão para outro) e a eliminada repõe-no. Os outros cartões ficam como estão.
+        public static void AcertarPlafondCredito(Despesa? anterior, Despesa? atual)
+        {
+            decimal valorAnterior = MoedaService.ObterValorDecimal(anterior?.Valor ?? "");
+            decimal valorAtual = MoedaService.ObterValorDecimal(atual?.Valor ?? "");
+
+            if (anterior?.CartaoId != null && anterior.CartaoId == atual?.CartaoId)
+            {
+                CartaoService.AjustarPlafondCredito(anterior.CartaoId.Value, valorAtual - valorAnterior);
+                return;
+            }
+
+            if (anterior?.CartaoId != null)
+            {
+                CartaoService.ReporPlafondCredito(anterior.CartaoId.Value, valorAnterior);
+            }
+
+            if (atual?.CartaoId != null)
+            {
+                CartaoService.ConsumirPlafondCredito(atual.CartaoId.Value, valorAtual);
+            }
+        }
+
+        // Depois de um pagamento parcial, o estado da despesa segue os pagamentos feitos, como a NovaDespesaWindow
+        // o recalcula depois da PagamentoParcialDespesaWindow.
+        public static void AtualizarEstadoPorPagamentosParciais(Despesa despesa)
+        {
+            var pagamentos = DespesaPagamentoParcialService.ObterPorDespesa(despesa.Id);
+
+            decimal valorTotal = MoedaService.ObterValorDecimal(despesa.Valor);
+
+            decimal valorPago = 0;
+
+            foreach (var pagamento in pagamentos)
+            {
+                if (EstadoPago(pagamento.Estado))
+                {
+                    valorPago += MoedaService.ObterValorDecimal(pagamento.Valor);
+                }
+            }
+
+            despesa.TemPagamentosParciais = pagamentos.Count > 0;
+            despesa.ValorPagoParcial = valorPago.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+            despesa.ValorPendenteParcial = Math.Max(0, valorTotal - valorPago).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+
+            if (valorPago <= 0)
+            {
+                despesa.Estado = "pending";
+            }
+            else if (valorPago >= valorTotal)
+            {
+                despesa.Estado = "paid";
+                despesa.DataPagamentoReal = DateTime.Today.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            }
+            else
+            {
+                despesa.Estado = "partial";
+            }
+
+            AtualizarDespesa(despesa);
         }
 
         private static Despesa LerDespesa(SqliteDataReader reader)

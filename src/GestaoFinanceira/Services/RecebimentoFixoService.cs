@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using Microsoft.Data.Sqlite;
 using GestaoFinanceira.Data;
 
@@ -128,5 +130,44 @@ namespace GestaoFinanceira.Services
             command.ExecuteNonQuery();
         }
 
+        // Garante, no ciclo mostrado, a linha de cada recebimento fixo ativo (criada uma só vez por ciclo).
+        // Os ciclos já fechados ficam como estão.
+        public static void GerarRecebimentosDoCiclo(int utilizadorId, PeriodoFinanceiro periodo)
+        {
+            if (periodo.DataFim.Date < DateTime.Today)
+            {
+                return;
+            }
+
+            string ciclo = periodo.DataInicio.ToString("yyyy-MM", CultureInfo.InvariantCulture);
+
+            var jaGerados = RecebimentoService.ObterRecebimentos(utilizadorId)
+                .Where(r => r.RecebimentoFixoId.HasValue && r.CicloReferencia == ciclo)
+                .Select(r => r.RecebimentoFixoId!.Value)
+                .ToHashSet();
+
+            foreach (var fixo in ObterRecebimentosFixos(utilizadorId).Where(f => f.Ativo && !jaGerados.Contains(f.Id)))
+            {
+                string data = periodo.DataDoDia(fixo.DiaMovimento).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+
+                RecebimentoService.AdicionarRecebimento(utilizadorId, new Recebimento
+                {
+                    Data = data,
+                    DataReferenciaCiclo = data,
+                    DataPagamentoReal = data,
+                    Descricao = fixo.Descricao,
+                    Categoria = fixo.Categoria,
+                    Origem = fixo.Origem,
+                    Valor = fixo.Valor,
+                    Tipo = AppCodes.TipoFixo,
+                    Metodo = fixo.Metodo,
+                    Estado = fixo.EstadoInicial,
+                    Observacoes = fixo.Observacoes,
+                    GeradoAutomaticamente = true,
+                    RecebimentoFixoId = fixo.Id,
+                    CicloReferencia = ciclo
+                });
+            }
+        }
     }
 }

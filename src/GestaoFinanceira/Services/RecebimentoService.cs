@@ -190,8 +190,35 @@ namespace GestaoFinanceira.Services
             return lista;
         }
 
+        // Linhas geradas por um fixo ainda por vir (data depois de hoje) e que ninguém editou à mão.
+        private const string CondicaoGeradosPorVir = @"
+                  AND GeradoAutomaticamente = 1
+                  AND COALESCE(EditadoManualmente, 0) = 0
+                  AND substr(Data, 7, 4) || '-' || substr(Data, 4, 2) || '-' || substr(Data, 1, 2) > @Hoje";
+
         public static void AtualizarRecebimentosGeradosPorFixo(RecebimentoFixo fixo)
         {
+            using var connection = new SqliteConnection(DatabaseService.ConnectionString);
+            connection.Open();
+
+            using var command = new SqliteCommand(@"
+                UPDATE Recebimentos
+                SET Descricao = @Descricao,
+                    Categoria = @Categoria,
+                    Origem = @Origem,
+                    Valor = @Valor,
+                    Metodo = @Metodo
+                WHERE RecebimentoFixoId = @RecebimentoFixoId" + CondicaoGeradosPorVir + ";", connection);
+
+            command.Parameters.AddWithValue("@Descricao", fixo.Descricao ?? "");
+            command.Parameters.AddWithValue("@Categoria", fixo.Categoria ?? "");
+            command.Parameters.AddWithValue("@Origem", fixo.Origem ?? "");
+            command.Parameters.AddWithValue("@Valor", fixo.Valor ?? "");
+            command.Parameters.AddWithValue("@Metodo", fixo.Metodo ?? "");
+            command.Parameters.AddWithValue("@RecebimentoFixoId", fixo.Id);
+            command.Parameters.AddWithValue("@Hoje", DateTime.Today.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+
+            command.ExecuteNonQuery();
         }
 
         public static void AtualizarRecebimento(Recebimento recebimento)
@@ -277,6 +304,35 @@ namespace GestaoFinanceira.Services
 
         public static void EliminarRecebimentosPorRecebimentoFixoId(int recebimentoFixoId)
         {
+            var ids = new List<int>();
+
+            using (var connection = new SqliteConnection(DatabaseService.ConnectionString))
+            {
+                connection.Open();
+
+                using var command = new SqliteCommand(@"
+                    SELECT Id
+                    FROM Recebimentos
+                    WHERE RecebimentoFixoId = @RecebimentoFixoId" + CondicaoGeradosPorVir + ";", connection);
+
+                command.Parameters.AddWithValue("@RecebimentoFixoId", recebimentoFixoId);
+                command.Parameters.AddWithValue("@Hoje", DateTime.Today.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+
+                using var reader = command.ExecuteReader();
+
+                while (reader.Read())
+                {
+                    ids.Add(reader.GetInt32(0));
+                }
+            }
+
+            // Como a área de recebimentos elimina um recebimento: a pasta e os comprovativos vão com ele.
+            foreach (int id in ids)
+            {
+                RecebimentoComprovativoService.EliminarPastaComprovativosRecebimento(id);
+                EliminarRecebimento(id);
+                RecebimentoComprovativoService.EliminarComprovativosDaBasePorRecebimento(id);
+            }
         }
 
         public static List<Recebimento> ObterRecebimentosPorCartao(int utilizadorId, int cartaoId)
