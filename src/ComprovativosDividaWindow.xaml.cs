@@ -398,7 +398,7 @@ namespace GestaoFinanceira
             bool estadoLiquidado =
                 string.Equals(
                     (divida.Estado ?? "").Trim(),
-                    "Liquidada",
+                    AppCodes.EstadoLiquidada,
                     StringComparison.OrdinalIgnoreCase);
 
             return calculadaComoLiquidada || estadoLiquidado;

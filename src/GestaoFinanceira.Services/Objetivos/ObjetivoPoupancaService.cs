@@ -114,6 +114,24 @@ namespace GestaoFinanceira.Services
             cmd.ExecuteNonQuery();
         }
 
+        // Reforça ou retira do valor atual do objetivo; recusa (devolve false) retirar mais do que o valor atual.
+        public static bool MovimentarObjetivo(ObjetivoPoupanca objetivo, decimal valor, bool ehReforco)
+        {
+            decimal valorAtual = ObterValorDecimal(objetivo.ValorAtual);
+
+            if (!ehReforco && valor > valorAtual)
+            {
+                return false;
+            }
+
+            valorAtual += ehReforco ? valor : -valor;
+
+            objetivo.ValorAtual = valorAtual.ToString("F2", CultureInfo.InvariantCulture).Replace('.', ',') + " €";
+            AtualizarObjetivo(objetivo);
+
+            return true;
+        }
+
         public static decimal ObterTotalPoupancaAtualAtiva(int utilizadorId)
         {
             decimal total = 0;

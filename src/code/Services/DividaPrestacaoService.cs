@@ -680,5 +680,60 @@ namespace GestaoFinanceira.Services
                 DataCriacao = ObterTexto(reader, "DataCriacao")
             };
         }
+
+        // Regista a próxima prestação (o valor mensal, sem passar do que falta) e põe o valor pago,
+        // o último pagamento e o estado da dívida em dia.
+        public static void PagarProximaPrestacao(int utilizadorId, Divida divida, DateTime dataPagamento)
+        {
+            decimal valorTotal = MoedaService.ObterValorDecimal(divida.ValorTotal);
+            decimal valorPago = MoedaService.ObterValorDecimal(divida.ValorPago);
+            decimal valor = Math.Min(MoedaService.ObterValorDecimal(divida.ValorPrestacaoMensal), valorTotal - valorPago);
+
+            DividaPrestacaoPaga prestacao = new DividaPrestacaoPaga
+            {
+                DividaId = divida.Id,
+                UtilizadorId = utilizadorId,
+                NumeroPrestacao = ObterProximoNumeroPrestacao(divida.Id),
+                DataPagamento = dataPagamento.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture),
+                ValorPago = valor.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " €"
+            };
+
+            AdicionarPrestacaoPaga(prestacao);
+
+            AtualizarPagamentoDaDivida(divida, valorPago + valor, prestacao.DataPagamento);
+        }
+
+        // Desfaz a última prestação paga e devolve o seu valor ao que falta pagar da dívida.
+        public static void AnularUltimaPrestacao(Divida divida)
+        {
+            DividaPrestacaoPaga? ultima = ObterUltimaPrestacaoDaDivida(divida.Id);
+
+            if (ultima == null)
+            {
+                return;
+            }
+
+            EliminarPrestacao(ultima.Id);
+
+            decimal valorPago = MoedaService.ObterValorDecimal(divida.ValorPago) - MoedaService.ObterValorDecimal(ultima.ValorPago);
+
+            AtualizarPagamentoDaDivida(
+                divida,
+                Math.Max(valorPago, 0),
+                ObterUltimaPrestacaoDaDivida(divida.Id)?.DataPagamento ?? "");
+        }
+
+        private static void AtualizarPagamentoDaDivida(Divida divida, decimal valorPago, string ultimoPagamento)
+        {
+            decimal valorTotal = MoedaService.ObterValorDecimal(divida.ValorTotal);
+
+            divida.ValorPago = valorPago.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " €";
+            divida.UltimoPagamento = ultimoPagamento;
+            divida.Estado = valorTotal > 0 && valorPago >= valorTotal
+                ? AppCodes.EstadoLiquidada
+                : AppCodes.EstadoEmAberto;
+
+            DividaService.AtualizarDivida(divida);
+        }
     }
 }
