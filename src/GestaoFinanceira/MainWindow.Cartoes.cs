@@ -65,11 +65,18 @@ namespace GestaoFinanceira
                         Data = r.Data, TipoMovimento = AppCodes.TipoRecebimento, Descricao = r.Descricao, Categoria = r.Categoria,
                         Metodo = r.Metodo, Estado = r.Estado, Valor = r.Valor
                     }))
-                .Where(m => DateTime.TryParseExact(m.Data, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime data)
-                            && data >= periodoAtual.DataInicio && data <= periodoAtual.DataFim)
+                .Where(m => DataNoCicloAtual(m.Data))
                 .ToList();
 
-            new MovimentosCartaoWindow(cartao, movimentos, periodoAtual.Nome, 0m, LiquidarCartao) { Owner = this }.ShowDialog();
+            decimal saldo = DashboardService.Calcular(utilizador, periodoAtual).Saldo;
+
+            new MovimentosCartaoWindow(cartao, movimentos, periodoAtual.Nome, saldo, LiquidarCartao) { Owner = this }.ShowDialog();
+        }
+
+        private bool DataNoCicloAtual(string data)
+        {
+            return DateTime.TryParseExact(data, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dia)
+                   && dia >= periodoAtual.DataInicio && dia <= periodoAtual.DataFim;
         }
 
         private void LiquidarCartao(Cartao cartao)

@@ -27,4 +27,55 @@ namespace GestaoFinanceira
                                 CaminhoFicheiro.EndsWith(".jpeg", StringComparison.OrdinalIgnoreCase) ||
                                 CaminhoFicheiro.EndsWith(".png", StringComparison.OrdinalIgnoreCase);
     }
+
+    public partial class MainWindow
+    {
+        partial void CarregarVendas()
+        {
+            DgVendas.ItemsSource = VendaService.ObterVendas(utilizador.Id).Where(v => DataNoCicloAtual(v.DataVenda)).ToList();
+        }
+
+        private void BtnNovaVenda_Click(object sender, RoutedEventArgs e)
+        {
+            var janela = new NovaVendaWindow(utilizador) { Owner = this };
+
+            if (janela.ShowDialog() == true)
+            {
+                VendaService.AdicionarVenda(utilizador.Id, janela.NovaVenda);
+                CarregarTudo();
+            }
+        }
+
+        private void BtnEditarVenda_Click(object sender, RoutedEventArgs e)
+        {
+            if (DgVendas.SelectedItem is not Venda venda)
+                return;
+
+            var janela = new NovaVendaWindow(utilizador, venda) { Owner = this };
+
+            if (janela.ShowDialog() == true)
+            {
+                VendaService.AtualizarVenda(janela.NovaVenda);
+                CarregarTudo();
+            }
+        }
+
+        private void BtnEliminarVenda_Click(object sender, RoutedEventArgs e)
+        {
+            if (DgVendas.SelectedItem is not Venda venda)
+                return;
+
+            if (!ConfirmarGestao("Titulo_EliminarVenda", "Msg_EliminarVendaConfirmacao", "Geral_Eliminar"))
+                return;
+
+            VendaService.EliminarVenda(venda.Id);
+            CarregarTudo();
+        }
+
+        private void BtnComprovativosVenda_Click(object sender, RoutedEventArgs e)
+        {
+            if (DgVendas.SelectedItem is Venda venda)
+                new ComprovativosVendaWindow(venda, utilizador.Id, modoConsulta: CicloFechado) { Owner = this }.ShowDialog();
+        }
+    }
 }
