@@ -70,7 +70,7 @@ namespace GestaoFinanceira
 
             decimal saldo = DashboardService.Calcular(utilizador, periodoAtual).Saldo;
 
-            new MovimentosCartaoWindow(cartao, movimentos, periodoAtual.Nome, saldo, LiquidarCartao) { Owner = this }.ShowDialog();
+            new MovimentosCartaoWindow(cartao, movimentos, PeriodoTexto, saldo, LiquidarCartao) { Owner = this }.ShowDialog();
         }
 
         private bool DataNoCicloAtual(string data)
