@@ -20,6 +20,10 @@ namespace GestaoFinanceira
             TxtDashVendas.Text = MoedaService.FormatarMoeda(dashboard.TotalVendas, utilizador);
             TxtDashPoupanca.Text = MoedaService.FormatarMoeda(
                 ObjetivoPoupancaService.ObterTotalPoupancaAtualAtiva(utilizador.Id), utilizador);
+
+            var responsabilidadesAtivas = ResponsabilidadeService.ObterAtivas(utilizador, periodoAtual);
+            TxtDashResponsabilidades.Text = $"{responsabilidadesAtivas.Count} · " +
+                MoedaService.FormatarMoeda(responsabilidadesAtivas.Sum(r => r.Valor), utilizador);
         }
 
         // "Período: …", a forma que as janelas de movimentos traduzem.
