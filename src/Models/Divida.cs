@@ -1,4 +1,5 @@
 using System.Globalization;
+using GestaoFinanceira.Services;
 
 namespace GestaoFinanceira
 {
@@ -22,7 +23,7 @@ namespace GestaoFinanceira
         {
             get
             {
-                decimal falta = Converter(ValorTotal) - Converter(ValorPago);
+                decimal falta = MoedaService.ObterValorDecimal(ValorTotal) - MoedaService.ObterValorDecimal(ValorPago);
 
                 if (falta < 0)
                     falta = 0;
@@ -33,25 +34,5 @@ namespace GestaoFinanceira
 
         public string ResumoDivida =>
             string.IsNullOrWhiteSpace(Entidade) ? Descricao : $"{Descricao} • {Entidade}";
-
-        private static decimal Converter(string? texto)
-        {
-            if (string.IsNullOrWhiteSpace(texto))
-                return 0;
-
-            texto = texto
-                .Replace("€", "")
-                .Replace(" ", "")
-                .Replace(",", ".");
-
-            if (decimal.TryParse(
-                    texto,
-                    NumberStyles.Any,
-                    CultureInfo.InvariantCulture,
-                    out decimal valor))
-                return valor;
-
-            return 0;
-        }
     }
 }
