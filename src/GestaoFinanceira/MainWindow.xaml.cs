@@ -54,9 +54,10 @@ namespace GestaoFinanceira
             TxtCicloFechado.Visibility = CicloFechado ? Visibility.Visible : Visibility.Collapsed;
             BtnCicloSeguinte.IsEnabled = CicloFechado;
 
-            CarregarDashboard();
+            // O dashboard depois dos recebimentos e despesas: são estes que geram as linhas fixas do ciclo.
             CarregarRecebimentos();
             CarregarDespesas();
+            CarregarDashboard();
             CarregarDividas();
             CarregarCartoes();
             CarregarPoupanca();
