@@ -183,6 +183,8 @@ namespace GestaoFinanceira
                 "settled" => TraducaoService.Texto("Estado_Liquidada"),
                 "open" => TraducaoService.Texto("Estado_EmAberto"),
                 "sold" => TraducaoService.Texto("Estado_Vendida"),
+                "partial" => TraducaoService.Texto("Estado_Parcial"),
+                "cancelled" => TraducaoService.Texto("Estado_Cancelada"),
                 _ => value?.ToString() ?? ""
             };
         }
