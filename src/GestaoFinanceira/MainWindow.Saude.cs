@@ -11,6 +11,8 @@ namespace GestaoFinanceira
 
         partial void CarregarSaude()
         {
+            // Os valores N2 das tabelas seguem o idioma da aplicação (sem isto o WPF formata em en-US).
+            AreaSaude.Language = System.Windows.Markup.XmlLanguage.GetLanguage(AppCulture.CulturaAtual.IetfLanguageTag);
             GridSaudeDespesas.ItemsSource = SaudeService.ObterDespesasDoPeriodo(utilizador.Id, periodoAtual);
             GridSaudeMedicamentos.ItemsSource = SaudeService.ObterMedicamentos(utilizador.Id);
             GridSaudeTratamentos.ItemsSource = SaudeService.ObterTratamentos(utilizador.Id);
