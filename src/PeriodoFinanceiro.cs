@@ -51,8 +51,19 @@ namespace GestaoFinanceira
                        CultureInfo.InvariantCulture,
                        DateTimeStyles.None,
                        out DateTime dia)
-                   && dia.Date >= DataInicio.Date
-                   && dia.Date <= DataFim.Date;
+                   && Contem(dia);
+        }
+
+        public bool Contem(DateTime? data)
+        {
+            return data.HasValue && data.Value.Date >= DataInicio.Date && data.Value.Date <= DataFim.Date;
+        }
+
+        // A data de um movimento guardada como texto (dd/MM/yyyy, d/M/yyyy ou yyyy-MM-dd); null se não se lê.
+        public static DateTime? LerData(string? texto)
+        {
+            return DateTime.TryParseExact((texto ?? "").Trim(), new[] { "dd/MM/yyyy", "d/M/yyyy", "yyyy-MM-dd" },
+                CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime data) ? data : null;
         }
     }
 }

@@ -10,8 +10,6 @@ namespace GestaoFinanceira.Services
     // Recebimentos e despesas contam pela data de referência do ciclo (ou pela data, se não a tiverem); vendas pela data da venda.
     public static class DashboardService
     {
-        private static readonly string[] FormatosData = { "dd/MM/yyyy", "d/M/yyyy", "yyyy-MM-dd" };
-
         // Recebido: recebimentos "received"; por receber: "pending".
         // Despesas: todas as do ciclo; efetuado: as pagas e a parte já paga das parciais
         // (pagamentos parciais "paid" da DespesaPagamentoParcialService); pendente: o resto.
@@ -33,7 +31,7 @@ namespace GestaoFinanceira.Services
             foreach (Recebimento recebimento in RecebimentoService.ObterRecebimentos(utilizador.Id))
             {
                 DateTime? data = ObterData(recebimento.DataReferenciaCiclo, recebimento.Data);
-                if (!NoCiclo(data, periodo))
+                if (!periodo.Contem(data))
                     continue;
 
                 decimal valor = MoedaService.ObterValorDecimal(recebimento.Valor);
@@ -56,7 +54,7 @@ namespace GestaoFinanceira.Services
             foreach (Despesa despesa in DespesaService.ObterDespesas(utilizador.Id))
             {
                 DateTime? data = ObterData(despesa.DataReferenciaCiclo, despesa.Data);
-                if (!NoCiclo(data, periodo))
+                if (!periodo.Contem(data))
                     continue;
 
                 decimal valor = MoedaService.ObterValorDecimal(despesa.Valor);
@@ -77,7 +75,7 @@ namespace GestaoFinanceira.Services
             foreach (Venda venda in VendaService.ObterVendas(utilizador.Id))
             {
                 DateTime? data = ObterData(venda.DataVenda, "");
-                if (!NoCiclo(data, periodo))
+                if (!periodo.Contem(data))
                     continue;
 
                 decimal valor = MoedaService.ObterValorDecimal(venda.PrecoVenda);
@@ -119,15 +117,7 @@ namespace GestaoFinanceira.Services
 
         private static DateTime? ObterData(string dataReferencia, string data)
         {
-            string texto = string.IsNullOrWhiteSpace(dataReferencia) ? data : dataReferencia;
-
-            return DateTime.TryParseExact((texto ?? "").Trim(), FormatosData, CultureInfo.InvariantCulture,
-                DateTimeStyles.None, out DateTime resultado) ? resultado : null;
-        }
-
-        private static bool NoCiclo(DateTime? data, PeriodoFinanceiro periodo)
-        {
-            return data.HasValue && data.Value.Date >= periodo.DataInicio.Date && data.Value.Date <= periodo.DataFim.Date;
+            return PeriodoFinanceiro.LerData(string.IsNullOrWhiteSpace(dataReferencia) ? data : dataReferencia);
         }
 
         private static string Normalizar(string? estado) => (estado ?? "").Trim().ToLowerInvariant();

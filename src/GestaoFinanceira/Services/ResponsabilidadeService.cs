@@ -34,8 +34,6 @@ namespace GestaoFinanceira.Services
 
     public static class ResponsabilidadeService
     {
-        private static readonly string[] FormatosData = { "dd/MM/yyyy", "d/M/yyyy", "yyyy-MM-dd" };
-
         // O ciclo guarda-se pelo mês em que começa, como no DashboardSnapshot.
         public static string ObterCicloReferencia(PeriodoFinanceiro periodo) =>
             periodo.DataInicio.ToString("yyyy-MM", CultureInfo.InvariantCulture);
@@ -57,7 +55,7 @@ namespace GestaoFinanceira.Services
                 string estado = Normalizar(despesa.Estado);
                 DateTime? data = ObterData(string.IsNullOrWhiteSpace(despesa.DataReferenciaCiclo) ? despesa.Data : despesa.DataReferenciaCiclo);
 
-                if ((estado != AppCodes.EstadoPendente && estado != AppCodes.EstadoParcial) || !NoCiclo(data, periodo))
+                if ((estado != AppCodes.EstadoPendente && estado != AppCodes.EstadoParcial) || !periodo.Contem(data))
                     continue;
 
                 decimal valor = MoedaService.ObterValorDecimal(despesa.Valor);
@@ -80,7 +78,7 @@ namespace GestaoFinanceira.Services
                 if (prestacoes.Count == 0 && divida.TemPrestacaoMensal)
                     prestacoes.Add((DiaNoCiclo(divida.DiaPrestacao, periodo), MoedaService.ObterValorDecimal(divida.ValorPrestacaoMensal)));
 
-                foreach (var prestacao in prestacoes.Where(p => NoCiclo(p.Data, periodo)))
+                foreach (var prestacao in prestacoes.Where(p => periodo.Contem(p.Data)))
                 {
                     lista.Add(Criar(ResponsabilidadeCiclo.TipoDivida, divida.Id, $"divida:{divida.Id}:{prestacao.Data:yyyy-MM-dd}",
                         divida.Descricao, prestacao.Data!.Value, prestacao.Valor, AppCodes.EstadoPendente));
@@ -126,19 +124,14 @@ namespace GestaoFinanceira.Services
             foreach (DateTime mes in new[] { periodo.DataInicio, periodo.DataFim })
             {
                 var data = new DateTime(mes.Year, mes.Month, Math.Min(dia, DateTime.DaysInMonth(mes.Year, mes.Month)));
-                if (NoCiclo(data, periodo))
+                if (periodo.Contem(data))
                     return data;
             }
 
             return null;
         }
 
-        private static DateTime? ObterData(string texto) =>
-            DateTime.TryParseExact((texto ?? "").Trim(), FormatosData, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime data)
-                ? data : null;
-
-        private static bool NoCiclo(DateTime? data, PeriodoFinanceiro periodo) =>
-            data.HasValue && data.Value.Date >= periodo.DataInicio.Date && data.Value.Date <= periodo.DataFim.Date;
+        private static DateTime? ObterData(string texto) => PeriodoFinanceiro.LerData(texto);
 
         private static string Normalizar(string? estado) => (estado ?? "").Trim().ToLowerInvariant();
     }
