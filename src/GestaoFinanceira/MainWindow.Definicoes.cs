@@ -9,22 +9,6 @@ namespace GestaoFinanceira
 {
     public partial class MainWindow
     {
-        // A mesma lista de moedas que a ConfiguracaoInicialWindow oferece.
-        private static readonly List<MoedaItem> MoedasDefinicoes = new List<MoedaItem>
-        {
-            new MoedaItem { Codigo = "EUR", Nome = "Euro", Simbolo = "€" },
-            new MoedaItem { Codigo = "USD", Nome = "Dólar americano", Simbolo = "$" },
-            new MoedaItem { Codigo = "GBP", Nome = "Libra esterlina", Simbolo = "£" },
-            new MoedaItem { Codigo = "BRL", Nome = "Real brasileiro", Simbolo = "R$" },
-            new MoedaItem { Codigo = "CHF", Nome = "Franco suíço", Simbolo = "CHF" },
-            new MoedaItem { Codigo = "JPY", Nome = "Iene japonês", Simbolo = "¥" },
-            new MoedaItem { Codigo = "CAD", Nome = "Dólar canadiano", Simbolo = "C$" },
-            new MoedaItem { Codigo = "AUD", Nome = "Dólar australiano", Simbolo = "A$" },
-            new MoedaItem { Codigo = "AOA", Nome = "Kwanza angolano", Simbolo = "Kz" },
-            new MoedaItem { Codigo = "MZN", Nome = "Metical moçambicano", Simbolo = "MT" },
-            new MoedaItem { Codigo = "CVE", Nome = "Escudo cabo-verdiano", Simbolo = "$" }
-        };
-
         partial void CarregarDefinicoes()
         {
             TxtDefNome.Text = utilizador.Nome;
@@ -36,7 +20,7 @@ namespace GestaoFinanceira
                 new IdiomaItem { Codigo = "en-GB", Nome = "English" }
             };
             CmbDefIdioma.SelectedValue = utilizador.Idioma;
-            CmbDefMoeda.ItemsSource = MoedasDefinicoes;
+            CmbDefMoeda.ItemsSource = MoedaItem.Disponiveis;
             CmbDefMoeda.SelectedValue = utilizador.MoedaPrincipal;
 
             CmbDefDiaInicioCiclo.ItemsSource = Enumerable.Range(1, 31).ToList();
