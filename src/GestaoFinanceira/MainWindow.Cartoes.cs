@@ -44,7 +44,12 @@ namespace GestaoFinanceira
             if (!ConfirmarGestao("Titulo_EliminarCartao", "Msg_EliminarCartaoConfirmacao", "Geral_Eliminar"))
                 return;
 
-            CartaoService.EliminarCartao(cartao.Id);
+            if (!CartaoService.EliminarCartao(cartao.Id))
+            {
+                MostrarMensagemGestao("Titulo_EliminarCartao", "Msg_CartaoEmUso", TipoMensagemApp.Aviso);
+                return;
+            }
+
             CarregarTudo();
         }
 

@@ -59,8 +59,8 @@ namespace GestaoFinanceira
             if (!ConfirmarGestao("Titulo_EliminarDivida", "Msg_EliminarDividaConfirmacao", "Geral_Eliminar"))
                 return;
 
-            DividaService.EliminarDivida(divida.Id);
             DividaPrestacaoPlaneadaService.EliminarPorDivida(utilizador.Id, divida.Id);
+            DividaService.EliminarDivida(divida.Id);
             CarregarTudo();
         }
 

@@ -191,17 +191,26 @@ namespace GestaoFinanceira.Services
             command.ExecuteNonQuery();
         }
 
-        public static void EliminarCartao(int cartaoId)
+        // Enquanto um movimento, pagamento parcial, planeamento ou a habitação apontar para o cartão, ele fica.
+        public static bool EliminarCartao(int cartaoId)
         {
             using var connection = new SqliteConnection(DatabaseService.ConnectionString);
             connection.Open();
 
-            string query = "DELETE FROM Cartoes WHERE Id = @Id;";
+            string query = @"
+                DELETE FROM Cartoes
+                WHERE Id = @Id
+                  AND NOT EXISTS (SELECT 1 FROM Despesas WHERE CartaoId = @Id)
+                  AND NOT EXISTS (SELECT 1 FROM Recebimentos WHERE CartaoId = @Id)
+                  AND NOT EXISTS (SELECT 1 FROM DespesaPagamentosParciais WHERE CartaoId = @Id)
+                  AND NOT EXISTS (SELECT 1 FROM Planeamentos WHERE CartaoId = @Id)
+                  AND NOT EXISTS (SELECT 1 FROM HabitacaoConfiguracao WHERE CartaoId = @Id);
+            ";
 
             using var command = new SqliteCommand(query, connection);
             command.Parameters.AddWithValue("@Id", cartaoId);
 
-            command.ExecuteNonQuery();
+            return command.ExecuteNonQuery() > 0;
         }
 
         public static Cartao? ObterCartaoPorId(int cartaoId)

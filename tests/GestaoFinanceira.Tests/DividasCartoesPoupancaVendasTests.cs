@@ -70,6 +70,47 @@ public class DividasCartoesPoupancaVendasTests
     }
 
     [Fact]
+    public void Divida_ComPrestacaoPagaEComprovativoEEliminadaComEles()
+    {
+        int uid = NovoUtilizador();
+        Divida divida = NovaDivida(uid, "100.00 €", "40.00 €");
+        DividaPrestacaoService.PagarProximaPrestacao(uid, divida, new DateTime(2025, 2, 8));
+        DividaPrestacaoPaga paga = Assert.Single(DividaPrestacaoService.ObterPrestacoesDaDivida(divida.Id));
+        string comprovativo = DividaPrestacaoService.CopiarComprovativoParaPastaDivida(
+            uid, divida.Id, DividasVendasFicheirosTests.FicheiroTemporario(".jpg"), paga.NumeroPrestacao);
+        DividaPrestacaoService.AtualizarComprovativo(paga.Id, comprovativo, "recibo.jpg");
+
+        // Pela ordem do BtnEliminarDivida_Click.
+        DividaPrestacaoPlaneadaService.EliminarPorDivida(uid, divida.Id);
+        DividaService.EliminarDivida(divida.Id);
+
+        Assert.Empty(DividaService.ObterDividas(uid));
+        Assert.Empty(DividaPrestacaoService.ObterPrestacoesDaDivida(divida.Id));
+        Assert.False(File.Exists(comprovativo));
+    }
+
+    [Fact]
+    public void Cartao_SoEEliminadoQuandoNadaApontaParaEle()
+    {
+        int uid = NovoUtilizador();
+        CartaoService.AdicionarCartao(uid, new Cartao { TipoCartao = AppCodes.TipoCartaoBancario, Apelido = "Conta" });
+        Cartao cartao = Assert.Single(CartaoService.ObterCartoes(uid));
+        int despesaId = DespesaService.AdicionarDespesa(uid, new Despesa
+        {
+            Data = "02/05/2025", Descricao = "Café", Categoria = "food", Valor = "2.00 €", Tipo = "variable",
+            Metodo = AppCodes.MetodoCartaoBancario, Estado = AppCodes.EstadoPago, CartaoId = cartao.Id
+        });
+
+        Assert.False(CartaoService.EliminarCartao(cartao.Id));
+        Assert.Single(CartaoService.ObterCartoes(uid));
+
+        DespesaService.EliminarDespesa(despesaId);
+
+        Assert.True(CartaoService.EliminarCartao(cartao.Id));
+        Assert.Empty(CartaoService.ObterCartoes(uid));
+    }
+
+    [Fact]
     public void CartaoCredito_LiquidacaoRepoePlafondSemPassarDoTotalERegistaPagamentoNoCartaoBancario()
     {
         int uid = NovoUtilizador();

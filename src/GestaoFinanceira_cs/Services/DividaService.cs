@@ -151,6 +151,10 @@ namespace GestaoFinanceira.Services
 
         public static void EliminarDivida(int id)
         {
+            // As prestações pagas (e os seus comprovativos) apontam para a dívida: saem antes dela.
+            foreach (DividaPrestacaoPaga prestacao in DividaPrestacaoService.ObterPrestacoesDaDivida(id))
+                DividaPrestacaoService.EliminarPrestacao(prestacao.Id);
+
             using var connection = new SqliteConnection(DatabaseService.ConnectionString);
             connection.Open();
 
