@@ -11,6 +11,12 @@ namespace GestaoFinanceira
             DgCartoes.ItemsSource = CartaoService.ObterCartoes(utilizador.Id);
         }
 
+        // Os cartões que as janelas de planeamento, habitação e viaturas oferecem: só os ativos.
+        private List<Cartao> CartoesAtivos()
+        {
+            return CartaoService.ObterCartoes(utilizador.Id).Where(c => c.Ativo).ToList();
+        }
+
         private void BtnNovoCartao_Click(object sender, RoutedEventArgs e)
         {
             var janela = new NovoCartaoWindow { Owner = this };

@@ -58,6 +58,13 @@ namespace GestaoFinanceira
                 janela.NovaDespesa.EditadoManualmente = true;
                 janela.NovaDespesa.DataUltimaEdicao = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
+                // Como nos recebimentos: a despesa segue a nova data para o seu ciclo, salvo se foi paga antecipadamente.
+                if (!janela.NovaDespesa.PagaAntecipadamente)
+                {
+                    janela.NovaDespesa.DataReferenciaCiclo = janela.NovaDespesa.Data;
+                    janela.NovaDespesa.DataPagamentoReal = janela.NovaDespesa.Data;
+                }
+
                 DespesaService.AtualizarDespesa(janela.NovaDespesa);
                 DespesaService.AcertarPlafondCredito(anterior, janela.NovaDespesa);
 

@@ -14,7 +14,7 @@ namespace GestaoFinanceira
 
         private void BtnConfigurarHabitacao_Click(object sender, RoutedEventArgs e)
         {
-            var janela = new HabitacaoConfiguracaoWindow(utilizador.Id, CartaoService.ObterCartoes(utilizador.Id)) { Owner = this };
+            var janela = new HabitacaoConfiguracaoWindow(utilizador.Id, CartoesAtivos()) { Owner = this };
 
             if (janela.ShowDialog() == true)
                 CarregarHabitacao();

@@ -13,7 +13,7 @@ namespace GestaoFinanceira
 
         private void BtnNovoPlaneamento_Click(object sender, RoutedEventArgs e)
         {
-            var janela = new NovoPlaneamentoWindow(utilizador, CartaoService.ObterCartoes(utilizador.Id)) { Owner = this };
+            var janela = new NovoPlaneamentoWindow(utilizador, CartoesAtivos()) { Owner = this };
 
             if (janela.ShowDialog() == true && janela.NovoPlaneamento != null)
             {
@@ -27,7 +27,7 @@ namespace GestaoFinanceira
             if (GridPlaneamentos.SelectedItem is not Planeamento planeamento)
                 return;
 
-            var janela = new NovoPlaneamentoWindow(utilizador, CartaoService.ObterCartoes(utilizador.Id), planeamento) { Owner = this };
+            var janela = new NovoPlaneamentoWindow(utilizador, CartoesAtivos(), planeamento) { Owner = this };
 
             if (janela.ShowDialog() == true && janela.NovoPlaneamento != null)
                 PlaneamentoService.AtualizarPlaneamento(janela.NovoPlaneamento);

@@ -1,4 +1,5 @@
 using System.Windows;
+using GestaoFinanceira.Models;
 using GestaoFinanceira.Services;
 
 namespace GestaoFinanceira
@@ -29,7 +30,19 @@ namespace GestaoFinanceira
             if (janela.ShowDialog() != true)
                 return;
 
-            RecebimentoService.AdicionarRecebimento(utilizador.Id, janela.NovoRecebimento);
+            int id = RecebimentoService.AdicionarRecebimento(utilizador.Id, janela.NovoRecebimento);
+
+            // O comprovativo escolhido na janela conta logo na lista e na ComprovativosRecebimentoWindow.
+            if (!string.IsNullOrWhiteSpace(janela.NovoRecebimento.CaminhoComprovativo))
+            {
+                RecebimentoComprovativoService.AdicionarComprovativo(new RecebimentoComprovativo
+                {
+                    RecebimentoId = id,
+                    CaminhoFicheiro = janela.NovoRecebimento.CaminhoComprovativo,
+                    NomeOriginal = janela.NovoRecebimento.NomeComprovativo
+                });
+            }
+
             CarregarTudo();
         }
 

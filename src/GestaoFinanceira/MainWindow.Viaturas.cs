@@ -18,7 +18,7 @@ namespace GestaoFinanceira
 
         private void BtnNovaViatura_Click(object sender, RoutedEventArgs e)
         {
-            var janela = new ViaturaConfiguracaoWindow(utilizador.Id, CartaoService.ObterCartoes(utilizador.Id)) { Owner = this };
+            var janela = new ViaturaConfiguracaoWindow(utilizador.Id, CartoesAtivos()) { Owner = this };
 
             if (janela.ShowDialog() == true)
                 CarregarViaturas();
@@ -29,7 +29,7 @@ namespace GestaoFinanceira
             if (GridViaturas.SelectedItem is not LinhaViatura linha)
                 return;
 
-            new ViaturaConfiguracaoWindow(utilizador.Id, CartaoService.ObterCartoes(utilizador.Id), linha.Viatura) { Owner = this }.ShowDialog();
+            new ViaturaConfiguracaoWindow(utilizador.Id, CartoesAtivos(), linha.Viatura) { Owner = this }.ShowDialog();
             CarregarViaturas();
         }
 

@@ -73,6 +73,22 @@ public class CicloDashboardTests
     }
 
     [Fact]
+    public void Calcular_LiquidacaoDoCartaoFicaNosMovimentosEForaDosTotais()
+    {
+        var (u, ciclo) = CriarCicloComMovimentos();
+        CartaoService.AdicionarCartao(u.Id, new Cartao { TipoCartao = AppCodes.TipoCartaoCredito, Apelido = "Visa", PlafondTotal = "1000.00 €", PlafondDisponivel = "700.00 €" });
+        CartaoService.AdicionarCartao(u.Id, new Cartao { TipoCartao = AppCodes.TipoCartaoBancario, Apelido = "Conta" });
+        var cartoes = CartaoService.ObterCartoes(u.Id);
+
+        LiquidacaoCartaoService.LiquidarCartaoCredito(u.Id, cartoes.Single(c => c.Apelido == "Visa"),
+            cartoes.Single(c => c.Apelido == "Conta"), 300m, new DateTime(2025, 3, 15), "Liquidar Visa");
+
+        DashboardSnapshot d = DashboardService.Calcular(u, ciclo);
+        Assert.Equal((450m, 340m, 110m, 740m), (d.TotalDespesas, d.TotalPagamentosEfetuados, d.TotalPagamentosPendentes, d.Saldo));
+        Assert.Contains(d.Movimentos, m => m.Descricao == "Liquidar Visa");
+    }
+
+    [Fact]
     public void Movimentos_DoCicloDoMaisRecenteParaOMaisAntigo()
     {
         var (u, ciclo) = CriarCicloComMovimentos();

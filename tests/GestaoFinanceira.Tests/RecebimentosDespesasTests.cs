@@ -1,4 +1,5 @@
 using System.Globalization;
+using GestaoFinanceira.Data;
 using GestaoFinanceira.Models;
 using GestaoFinanceira.Services;
 
@@ -54,6 +55,29 @@ public class RecebimentosDespesasTests
         Assert.Empty(RecebimentoService.ObterRecebimentos(utilizadorId));
         Assert.Equal(0, RecebimentoComprovativoService.ObterQuantidadeComprovativosPorRecebimento(recebimento.Id));
         Assert.False(File.Exists(copia));
+    }
+
+    [Fact]
+    public void Recebimento_NovoComOComprovativoDaJanelaContaLogoESoUmaVez()
+    {
+        int utilizadorId = CriarUtilizador();
+        var novo = new Recebimento
+        {
+            Data = Dia(DateTime.Today), Descricao = "Ordenado", Categoria = "salary", Valor = "900.00 €", Metodo = "cash",
+            Estado = "received", CaminhoComprovativo = FicheiroTemporario(), NomeComprovativo = "recibo.pdf"
+        };
+
+        // Como o BtnNovoRecebimento_Click.
+        int id = RecebimentoService.AdicionarRecebimento(utilizadorId, novo);
+        RecebimentoComprovativoService.AdicionarComprovativo(new RecebimentoComprovativo
+        {
+            RecebimentoId = id, CaminhoFicheiro = novo.CaminhoComprovativo, NomeOriginal = novo.NomeComprovativo
+        });
+        Assert.Equal(id, Assert.Single(RecebimentoService.ObterRecebimentos(utilizadorId)).Id);
+
+        // A migração do arranque seguinte não o volta a registar.
+        DatabaseService.InicializarBaseDeDados();
+        Assert.Equal("recibo.pdf", Assert.Single(RecebimentoComprovativoService.ObterComprovativosPorRecebimento(id)).NomeOriginal);
     }
 
     [Fact]

@@ -64,9 +64,13 @@ namespace GestaoFinanceira.Services
                     : estado == AppCodes.EstadoParcial ? Math.Min(valor, pagoPorDespesa.GetValueOrDefault(despesa.Id))
                     : 0m;
 
-                snapshot.TotalDespesas += valor;
-                snapshot.TotalPagamentosEfetuados += pago;
-                snapshot.TotalPagamentosPendentes += valor - pago;
+                // A liquidação de um cartão de crédito paga compras que já contam: fica só nos movimentos.
+                if (!despesa.EhPagamentoCartaoCredito)
+                {
+                    snapshot.TotalDespesas += valor;
+                    snapshot.TotalPagamentosEfetuados += pago;
+                    snapshot.TotalPagamentosPendentes += valor - pago;
+                }
 
                 movimentos.Add((data!.Value, CriarMovimento(data.Value, AppCodes.TipoDespesa, despesa.Descricao,
                     despesa.Categoria, despesa.Destino, estado, valor, despesa.Metodo, estado == AppCodes.EstadoParcial, utilizador)));

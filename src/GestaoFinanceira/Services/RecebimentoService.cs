@@ -7,7 +7,7 @@ namespace GestaoFinanceira.Services
 {
     public static class RecebimentoService
     {
-        public static void AdicionarRecebimento(
+        public static int AdicionarRecebimento(
             int utilizadorId,
             Recebimento recebimento)
         {
@@ -75,6 +75,8 @@ namespace GestaoFinanceira.Services
                     @CaminhoComprovativo,
                     @NomeComprovativo
                 );
+
+                SELECT last_insert_rowid();
             ", connection);
 
             command.Parameters.AddWithValue("@UtilizadorId", utilizadorId);
@@ -102,7 +104,7 @@ namespace GestaoFinanceira.Services
             command.Parameters.AddWithValue("@CaminhoComprovativo", recebimento.CaminhoComprovativo ?? "");
             command.Parameters.AddWithValue("@NomeComprovativo", recebimento.NomeComprovativo ?? "");
 
-            command.ExecuteNonQuery();
+            return Convert.ToInt32(command.ExecuteScalar());
         }
         public static List<Recebimento> ObterRecebimentos(int utilizadorId)
         {

@@ -495,8 +495,11 @@ namespace GestaoFinanceira
                 MetodoAssociado = cartaoEditar?.MetodoAssociado ?? "",
                 CorTema = itemCor?.Tag?.ToString() ?? "#1F2937",
                 PlafondTotal = plafondTotal,
+                // O que já estava usado continua usado: o disponível acompanha a mudança do plafond total.
                 PlafondDisponivel = cartaoEditar != null && cartaoEditar.EhCartaoCredito && tipoCodigo == "credit"
-                    ? cartaoEditar.PlafondDisponivel
+                    ? (MoedaService.ObterValorDecimal(cartaoEditar.PlafondDisponivel) + MoedaService.ObterValorDecimal(plafondTotal)
+                       - MoedaService.ObterValorDecimal(cartaoEditar.PlafondTotal))
+                        .ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " €"
                     : plafondTotal,
                 DiaFecho = diaFecho,
                 DiaPagamento = diaPagamento,
