@@ -318,28 +318,7 @@ namespace GestaoFinanceira
         }
         private void RecalcularDividaPeloPlanoPersonalizado()
         {
-            var planoPrestacoes = DividaPrestacaoPlaneadaService.ObterPorDivida(divida.Id);
-
-            if (planoPrestacoes.Count == 0)
-            {
-                return;
-            }
-
-            decimal totalPago = planoPrestacoes
-                .Where(p => string.Equals(p.Estado, "paid", StringComparison.OrdinalIgnoreCase) ||
-                            (!string.IsNullOrWhiteSpace(p.ComprovativoCaminho) && File.Exists(p.ComprovativoCaminho)))
-                .Sum(p =>
-                {
-                    decimal valorPago = ObterValorDecimal(p.ValorPago);
-                    return valorPago > 0 ? valorPago : ObterValorDecimal(p.ValorPrevisto);
-                });
-
-            decimal totalDivida = ObterValorDecimal(divida.ValorTotal);
-
-            divida.ValorPago = totalPago.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " €";
-            divida.Estado = totalDivida > 0 && totalPago >= totalDivida - 0.02m ? "settled" : "open";
-
-            DividaService.AtualizarDivida(divida);
+            DividaPrestacaoPlaneadaService.RecalcularDivida(divida);
         }
 
         private void AtualizarResumoPrestacoesCabecalho()

@@ -93,7 +93,8 @@ namespace GestaoFinanceira
             if (DgDividas.SelectedItem is not Divida divida)
                 return;
 
-            if (DividaPrestacaoService.ObterUltimaPrestacaoDaDivida(divida.Id) == null)
+            if (DividaPrestacaoService.ObterUltimaPrestacaoDaDivida(divida.Id) == null
+                && !DividaPrestacaoPlaneadaService.ObterPorDivida(divida.Id).Any(p => p.Estado == AppCodes.EstadoPago))
             {
                 MostrarMensagemGestao("Titulo_DividaPrestacao", "Msg_DividaSemPrestacoesParaRemover", TipoMensagemApp.Informacao);
                 return;

@@ -70,6 +70,33 @@ public class DividasCartoesPoupancaVendasTests
     }
 
     [Fact]
+    public void Divida_ComPlanoPagaEAnulaAsPrestacoesPlaneadasPelaOrdem()
+    {
+        int uid = NovoUtilizador();
+        Divida divida = NovaDivida(uid, "600.00 €", "200.00 €");
+        DividaPrestacaoPlaneadaService.GuardarPlano(uid, divida.Id, new List<DividaPrestacaoPlaneada>
+        {
+            new() { NumeroPrestacao = 1, DataPrevista = "08/02/2025", ValorPrevisto = "100.00 €" },
+            new() { NumeroPrestacao = 2, DataPrevista = "08/03/2025", ValorPrevisto = "200.00 €" },
+            new() { NumeroPrestacao = 3, DataPrevista = "08/04/2025", ValorPrevisto = "300.00 €" }
+        });
+
+        DividaPrestacaoService.PagarProximaPrestacao(uid, divida, DateTime.Today);
+        DividaPrestacaoService.PagarProximaPrestacao(uid, divida, DateTime.Today);
+
+        string hoje = DateTime.Today.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+        Assert.Equal(new[] { ("paid", "100.00 €", hoje), ("paid", "200.00 €", hoje), ("pending", "", "") },
+            DividaPrestacaoPlaneadaService.ObterPorDivida(divida.Id).Select(p => (p.Estado, p.ValorPago, p.DataPagamento)));
+        Assert.Empty(DividaPrestacaoService.ObterPrestacoesDaDivida(divida.Id));
+        Assert.Equal(("300.00 €", AppCodes.EstadoEmAberto), (Assert.Single(DividaService.ObterDividas(uid)).ValorPago, divida.Estado));
+
+        DividaPrestacaoService.AnularUltimaPrestacao(divida);
+
+        Assert.Equal(new[] { "paid", "pending", "pending" }, DividaPrestacaoPlaneadaService.ObterPorDivida(divida.Id).Select(p => p.Estado));
+        Assert.Equal("100.00 €", Assert.Single(DividaService.ObterDividas(uid)).ValorPago);
+    }
+
+    [Fact]
     public void Divida_ComPrestacaoPagaEComprovativoEEliminadaComEles()
     {
         int uid = NovoUtilizador();

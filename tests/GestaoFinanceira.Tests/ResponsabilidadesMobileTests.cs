@@ -59,6 +59,31 @@ public class ResponsabilidadesMobileTests
     }
 
     [Fact]
+    public void PrestacaoMensal_SoNosCiclosDaDividaEAteSerPagaNoCiclo()
+    {
+        string email = "resp." + Guid.NewGuid().ToString("N") + "@teste.pt";
+        Assert.True(AuthService.CriarUtilizador("Ana", email, "segredo1", "Portugal", "EUR", 1, "pt-PT", "1234"));
+        Utilizador u = AuthService.ObterUtilizadorPorEmail(email)!;
+        var divida = new Divida
+        {
+            Descricao = "Telemóvel", ValorTotal = "300.00 €", ValorPago = "0.00 €", Estado = "open", DataInicio = "25/11/2026",
+            DataLimite = "31/01/2027", TemPrestacaoMensal = true, ValorPrestacaoMensal = "100.00 €", DiaPrestacao = 8
+        };
+        DividaService.AdicionarDivida(u.Id, divida);
+        IEnumerable<string> Prestacoes(int ano, int mes) => ResponsabilidadeService
+            .ObterResponsabilidades(u, PeriodoFinanceiro.ObterCiclo(1, new DateTime(ano, mes, 15))).Select(r => r.DataTexto);
+
+        Assert.Empty(Prestacoes(2026, 11));
+        Assert.Equal(new[] { "08/12/2026" }, Prestacoes(2026, 12));
+        Assert.Empty(Prestacoes(2027, 2));
+
+        DividaPrestacaoService.PagarProximaPrestacao(u.Id, divida, new DateTime(2026, 12, 3));
+
+        Assert.Empty(Prestacoes(2026, 12));
+        Assert.Equal(new[] { "08/01/2027" }, Prestacoes(2027, 1));
+    }
+
+    [Fact]
     public void Confirmar_UmaVezPorCiclo_EDesfazer()
     {
         var (u, ciclo, _) = CriarCiclo();

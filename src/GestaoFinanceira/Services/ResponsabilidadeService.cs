@@ -75,8 +75,15 @@ namespace GestaoFinanceira.Services
                     .Select(p => (Data: ObterData(p.DataPrevista), Valor: MoedaService.ObterValorDecimal(p.ValorPrevisto)))
                     .ToList();
 
-                if (prestacoes.Count == 0 && divida.TemPrestacaoMensal)
-                    prestacoes.Add((DiaNoCiclo(divida.DiaPrestacao, periodo), MoedaService.ObterValorDecimal(divida.ValorPrestacaoMensal)));
+                // A prestação mensal só vence entre o início e a data limite da dívida, e a do ciclo está feita
+                // quando uma prestação da dívida foi paga dentro dele.
+                DateTime? diaPrestacao = DiaNoCiclo(divida.DiaPrestacao, periodo);
+
+                if (prestacoes.Count == 0 && divida.TemPrestacaoMensal
+                    && diaPrestacao >= (ObterData(divida.DataInicio) ?? DateTime.MinValue)
+                    && diaPrestacao <= (ObterData(divida.DataLimite) ?? DateTime.MaxValue)
+                    && !DividaPrestacaoService.ObterPrestacoesDaDivida(divida.Id).Any(p => periodo.Contem(ObterData(p.DataPagamento))))
+                    prestacoes.Add((diaPrestacao, MoedaService.ObterValorDecimal(divida.ValorPrestacaoMensal)));
 
                 foreach (var prestacao in prestacoes.Where(p => periodo.Contem(p.Data)))
                 {

@@ -219,6 +219,34 @@ namespace GestaoFinanceira.Services
             }
         }
 
+        // O valor pago e o estado de uma dívida com plano personalizado saem das prestações planeadas pagas
+        // (ou com comprovativo): pelo valor pago ou, sem ele, pelo previsto.
+        public static void RecalcularDivida(Divida divida)
+        {
+            var planoPrestacoes = ObterPorDivida(divida.Id);
+
+            if (planoPrestacoes.Count == 0)
+            {
+                return;
+            }
+
+            decimal totalPago = planoPrestacoes
+                .Where(p => string.Equals(p.Estado, "paid", StringComparison.OrdinalIgnoreCase) ||
+                            (!string.IsNullOrWhiteSpace(p.ComprovativoCaminho) && System.IO.File.Exists(p.ComprovativoCaminho)))
+                .Sum(p =>
+                {
+                    decimal valorPago = MoedaService.ObterValorDecimal(p.ValorPago);
+                    return valorPago > 0 ? valorPago : MoedaService.ObterValorDecimal(p.ValorPrevisto);
+                });
+
+            decimal totalDivida = MoedaService.ObterValorDecimal(divida.ValorTotal);
+
+            divida.ValorPago = totalPago.ToString("F2", CultureInfo.InvariantCulture) + " €";
+            divida.Estado = totalDivida > 0 && totalPago >= totalDivida - 0.02m ? "settled" : "open";
+
+            DividaService.AtualizarDivida(divida);
+        }
+
         public static void RemoverComprovativo(int prestacaoPlaneadaId)
         {
             GarantirTabela();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Data.Sqlite;
 using GestaoFinanceira.Data;
+using GestaoFinanceira.Models;
 
 namespace GestaoFinanceira.Services
 {
@@ -683,8 +684,24 @@ namespace GestaoFinanceira.Services
 
         // Regista a próxima prestação (o valor mensal, sem passar do que falta) e põe o valor pago,
         // o último pagamento e o estado da dívida em dia.
+        // Com um plano personalizado, paga a próxima prestação planeada por pagar (como ao anexar o seu comprovativo).
         public static void PagarProximaPrestacao(int utilizadorId, Divida divida, DateTime dataPagamento)
         {
+            List<DividaPrestacaoPlaneada> plano = DividaPrestacaoPlaneadaService.ObterPorDivida(divida.Id);
+
+            if (plano.Count > 0)
+            {
+                DividaPrestacaoPlaneada? proxima = plano.FirstOrDefault(p => p.Estado != AppCodes.EstadoPago);
+
+                if (proxima != null)
+                {
+                    DividaPrestacaoPlaneadaService.AtualizarComprovativo(proxima.Id, proxima.ComprovativoCaminho);
+                    DividaPrestacaoPlaneadaService.RecalcularDivida(divida);
+                }
+
+                return;
+            }
+
             decimal valorTotal = MoedaService.ObterValorDecimal(divida.ValorTotal);
             decimal valorPago = MoedaService.ObterValorDecimal(divida.ValorPago);
             decimal valor = Math.Min(MoedaService.ObterValorDecimal(divida.ValorPrestacaoMensal), valorTotal - valorPago);
@@ -704,8 +721,25 @@ namespace GestaoFinanceira.Services
         }
 
         // Desfaz a última prestação paga e devolve o seu valor ao que falta pagar da dívida.
+        // Com um plano personalizado, a última prestação planeada paga volta a estar por pagar, sem o seu comprovativo.
         public static void AnularUltimaPrestacao(Divida divida)
         {
+            List<DividaPrestacaoPlaneada> plano = DividaPrestacaoPlaneadaService.ObterPorDivida(divida.Id);
+
+            if (plano.Count > 0)
+            {
+                DividaPrestacaoPlaneada? ultimaPaga = plano.LastOrDefault(p => p.Estado == AppCodes.EstadoPago);
+
+                if (ultimaPaga != null)
+                {
+                    FicheiroUtilizadorService.TentarEliminarFicheiroDoUtilizador(ultimaPaga.UtilizadorId, ultimaPaga.ComprovativoCaminho);
+                    DividaPrestacaoPlaneadaService.RemoverComprovativo(ultimaPaga.Id);
+                    DividaPrestacaoPlaneadaService.RecalcularDivida(divida);
+                }
+
+                return;
+            }
+
             DividaPrestacaoPaga? ultima = ObterUltimaPrestacaoDaDivida(divida.Id);
 
             if (ultima == null)
