@@ -29,6 +29,7 @@ namespace GestaoFinanceira
             CarregarDadosVenda();
             CarregarComprovativos();
             LimparPreview();
+            AplicarTraducoes();
             AplicarModoConsultaSeNecessario();
         }
 

@@ -17,6 +17,8 @@ namespace GestaoFinanceira
             InitializeComponent();
             AppIconService.Aplicar(this);
 
+            // Como a RecuperarPasswordWindow: abre no idioma da última conta que entrou (português sem nenhuma).
+            TraducaoService.DefinirIdioma(Settings.Default.Idioma);
             AplicarTraducoes();
             CarregarEmails();
 
@@ -119,6 +121,7 @@ namespace GestaoFinanceira
             bool manterSessao = ChkManterSessao.IsChecked == true;
             Settings.Default.ManterSessaoIniciada = manterSessao;
             Settings.Default.EmailUtilizador = manterSessao ? utilizador.Email : "";
+            Settings.Default.Idioma = utilizador.Idioma;
             Settings.Default.Save();
 
             LoginEmailHistoricoService.GuardarEmail(utilizador.Email);

@@ -86,6 +86,7 @@ namespace GestaoFinanceira
             utilizador = alterado;
             TxtUtilizador.Text = utilizador.Nome;
             TraducaoService.DefinirIdioma(utilizador.Idioma);
+            Settings.Default.Idioma = utilizador.Idioma;
             GuardarSessaoDefinicoes(Settings.Default.ManterSessaoIniciada);
 
             if (mudouCiclo)
@@ -98,6 +99,19 @@ namespace GestaoFinanceira
         private void BtnDefAlterarPassword_Click(object sender, RoutedEventArgs e)
         {
             string novaPassword = TxtDefNovaPassword.Password;
+
+            // Como na alteração do PIN: só com a palavra-passe atual.
+            if (string.IsNullOrWhiteSpace(TxtDefPasswordAtual.Password))
+            {
+                MostrarMensagemDefinicoes("Titulo_Erro", TraducaoService.Texto("Msg_PasswordAtualObrigatoria"), TipoMensagemApp.Erro);
+                return;
+            }
+
+            if (AuthService.ValidarLogin(utilizador.Email, TxtDefPasswordAtual.Password) == null)
+            {
+                MostrarMensagemDefinicoes("Titulo_Erro", TraducaoService.Texto("Msg_PasswordAtualIncorreta"), TipoMensagemApp.Erro);
+                return;
+            }
 
             if (novaPassword.Length < 6)
             {
@@ -112,6 +126,7 @@ namespace GestaoFinanceira
             }
 
             AuthService.AtualizarPassword(utilizador.Id, novaPassword);
+            TxtDefPasswordAtual.Clear();
             TxtDefNovaPassword.Clear();
             TxtDefConfirmarPassword.Clear();
             MostrarMensagemDefinicoes("Definicoes_AlterarPassword", TraducaoService.Texto("Msg_GuardadoSucesso"), TipoMensagemApp.Sucesso);

@@ -85,4 +85,27 @@ public class DefinicoesBackupTests
         var comprovativo = Assert.Single(DespesaComprovativoService.ObterComprovativosPorDespesa(despesa.Id));
         Assert.Equal("fatura da renda", File.ReadAllText(comprovativo.CaminhoFicheiro));
     }
+
+    [Fact]
+    public void BackupSemanal_LevaBaseDeDadosEDocumentosSemAsCopiasAnteriores()
+    {
+        var utilizador = CriarUtilizador();
+        int despesaId = DespesaService.AdicionarDespesa(utilizador.Id, new Despesa
+            { Data = DateTime.Today.ToString("dd/MM/yyyy"), Descricao = "Luz", Valor = "40,00", Estado = "pago" });
+        string origem = Path.Combine(BaseDeDadosTeste.Pasta, "luz-" + Guid.NewGuid().ToString("N") + ".pdf");
+        File.WriteAllText(origem, "fatura da luz");
+        DespesaComprovativoService.AdicionarNovoComprovativoAPartirDeFicheiro(despesaId, origem, "luz.pdf");
+        string anterior = FicheiroUtilizadorService.ObterPastaUtilizador(utilizador.Id, "Backups", "anterior");
+        Directory.CreateDirectory(anterior);
+        File.WriteAllText(Path.Combine(anterior, "copia.zip"), "copia anterior");
+
+        BackupSemanalService.CriarBackupSemanalSeNecessario(utilizador);
+
+        string zip = Assert.Single(Directory.GetFiles(Path.GetDirectoryName(anterior)!, "backup_*.zip"));
+        using var arquivo = System.IO.Compression.ZipFile.OpenRead(zip);
+        var entradas = arquivo.Entries.Select(e => e.FullName.Replace('\\', '/')).ToList();
+        Assert.Contains(entradas, e => e.StartsWith("BaseDados/"));
+        Assert.Contains(entradas, e => e.StartsWith("Documentos/ComprovativosDespesas/"));
+        Assert.DoesNotContain(entradas, e => e.StartsWith("Documentos/Backups"));
+    }
 }

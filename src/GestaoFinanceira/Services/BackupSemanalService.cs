@@ -167,7 +167,8 @@ namespace GestaoFinanceira.Services
 
             string pastaDestino = Path.Combine(pastaTemporaria, "Documentos");
 
-            CopiarDiretorio(pastaOrigem, pastaDestino);
+            // As cópias anteriores ficam de fora: cada uma levaria todas as outras dentro.
+            CopiarDiretorio(pastaOrigem, pastaDestino, Path.Combine(pastaOrigem, "Backups"));
         }
 
         private static string ObterPastaDocumentosUtilizador(int utilizadorId)
@@ -203,7 +204,7 @@ namespace GestaoFinanceira.Services
             return pastaBackups;
         }
 
-        private static void CopiarDiretorio(string origem, string destino)
+        private static void CopiarDiretorio(string origem, string destino, string pastaExcluida)
         {
             Directory.CreateDirectory(destino);
 
@@ -217,10 +218,15 @@ namespace GestaoFinanceira.Services
 
             foreach (string pastaOrigem in Directory.GetDirectories(origem))
             {
+                if (pastaOrigem == pastaExcluida)
+                {
+                    continue;
+                }
+
                 string nomePasta = Path.GetFileName(pastaOrigem);
                 string pastaDestino = Path.Combine(destino, nomePasta);
 
-                CopiarDiretorio(pastaOrigem, pastaDestino);
+                CopiarDiretorio(pastaOrigem, pastaDestino, pastaExcluida);
             }
         }
 
