@@ -25,6 +25,9 @@ namespace GestaoFinanceira
 
         private void BtnNovaDespesa_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             var janela = new NovaDespesaWindow(utilizador) { Owner = this };
 
             if (janela.ShowDialog() != true)
@@ -44,6 +47,9 @@ namespace GestaoFinanceira
 
         private void BtnEditarDespesa_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             if (DgDespesas.SelectedItem is not Despesa despesa)
                 return;
 
@@ -90,6 +96,9 @@ namespace GestaoFinanceira
 
         private void BtnEliminarDespesa_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             if (DgDespesas.SelectedItem is not Despesa despesa)
                 return;
 
@@ -113,6 +122,9 @@ namespace GestaoFinanceira
 
         private void BtnPagamentoParcialDespesa_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             if (DgDespesas.SelectedItem is not Despesa despesa)
                 return;
 

@@ -25,6 +25,9 @@ namespace GestaoFinanceira
 
         private void BtnNovoRecebimento_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             var janela = new NovoRecebimentoWindow(utilizador) { Owner = this };
 
             if (janela.ShowDialog() != true)
@@ -48,6 +51,9 @@ namespace GestaoFinanceira
 
         private void BtnEditarRecebimento_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             if (DgRecebimentos.SelectedItem is not Recebimento recebimento)
                 return;
 
@@ -74,6 +80,9 @@ namespace GestaoFinanceira
 
         private void BtnEliminarRecebimento_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             if (DgRecebimentos.SelectedItem is not Recebimento recebimento)
                 return;
 

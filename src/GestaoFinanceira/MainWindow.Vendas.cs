@@ -37,6 +37,9 @@ namespace GestaoFinanceira
 
         private void BtnNovaVenda_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             var janela = new NovaVendaWindow(utilizador) { Owner = this };
 
             if (janela.ShowDialog() == true)
@@ -48,6 +51,9 @@ namespace GestaoFinanceira
 
         private void BtnEditarVenda_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             if (DgVendas.SelectedItem is not Venda venda)
                 return;
 
@@ -62,6 +68,9 @@ namespace GestaoFinanceira
 
         private void BtnEliminarVenda_Click(object sender, RoutedEventArgs e)
         {
+            if (RecusarNoCicloFechado())
+                return;
+
             if (DgVendas.SelectedItem is not Venda venda)
                 return;
 

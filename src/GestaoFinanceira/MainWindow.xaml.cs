@@ -17,6 +17,18 @@ namespace GestaoFinanceira
 
         private bool CicloFechado => periodoAtual.DataFim < DateTime.Today;
 
+        // Modo histórico: os movimentos de um ciclo fechado só se consultam; acrescentar, editar, eliminar ou pagar
+        // é recusado com a mensagem das janelas de comprovativos.
+        private bool RecusarNoCicloFechado()
+        {
+            if (!CicloFechado)
+                return false;
+
+            new MensagemAppWindow(TraducaoService.Texto("Titulo_CicloFechado"), TraducaoService.Texto("Msg_CicloFechadoAlterarDados"),
+                TipoMensagemApp.Informacao, TraducaoService.Texto("Geral_Fechar")) { Owner = this }.ShowDialog();
+            return true;
+        }
+
         public MainWindow(Utilizador utilizador)
         {
             InitializeComponent();
