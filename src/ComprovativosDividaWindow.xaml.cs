@@ -240,7 +240,7 @@ namespace GestaoFinanceira
                 if (item.EhPlanoPersonalizado)
                 {
                     DividaPrestacaoPlaneadaService.AtualizarComprovativo(item.Id, caminhoComprovativo);
-                    RecalcularDividaPeloPlanoPersonalizado();
+                    DividaPrestacaoPlaneadaService.RecalcularDivida(divida);
                 }
                 else
                 {
@@ -287,7 +287,7 @@ namespace GestaoFinanceira
                 if (item.EhPlanoPersonalizado)
                 {
                     DividaPrestacaoPlaneadaService.RemoverComprovativo(item.Id);
-                    RecalcularDividaPeloPlanoPersonalizado();
+                    DividaPrestacaoPlaneadaService.RecalcularDivida(divida);
                 }
                 else
                 {
@@ -316,11 +316,6 @@ namespace GestaoFinanceira
             if (e.ClickCount == 2) return;
             DragMove();
         }
-        private void RecalcularDividaPeloPlanoPersonalizado()
-        {
-            DividaPrestacaoPlaneadaService.RecalcularDivida(divida);
-        }
-
         private void AtualizarResumoPrestacoesCabecalho()
         {
             int totalPrestacoes = usaPlanoPersonalizado
