@@ -138,18 +138,7 @@ namespace GestaoFinanceira
 
         private decimal ObterValorDecimal(string? valor)
         {
-            if (string.IsNullOrWhiteSpace(valor))
-                return 0m;
-
-            string limpo = valor.Replace("€", "").Replace(" ", "").Trim();
-
-            if (decimal.TryParse(limpo, NumberStyles.Any, CultureInfo.CurrentCulture, out decimal v))
-                return v;
-
-            if (decimal.TryParse(limpo.Replace(",", "."), NumberStyles.Any, CultureInfo.InvariantCulture, out v))
-                return v;
-
-            return 0m;
+            return MoedaService.ObterValorDecimal(valor ?? "");
         }
 
         private bool TentarObterDecimal(string? texto, out decimal valor)

@@ -399,21 +399,7 @@ namespace GestaoFinanceira
 
         private decimal ObterValorDecimalLocal(string valor)
         {
-            if (string.IsNullOrWhiteSpace(valor))
-                return 0;
-
-            string texto = valor
-                .Replace("€", "")
-                .Replace(" ", "")
-                .Trim();
-
-            if (decimal.TryParse(texto, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out decimal resultadoLocal))
-                return resultadoLocal;
-
-            if (decimal.TryParse(texto.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out decimal resultadoInvariant))
-                return resultadoInvariant;
-
-            return 0;
+            return MoedaService.ObterValorDecimal(valor);
         }
 
         private string FormatarMoedaLocal(decimal valor)
