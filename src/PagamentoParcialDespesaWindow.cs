@@ -39,10 +39,10 @@ namespace GestaoFinanceira
         {
             var pagamentos = DespesaPagamentoParcialService.ObterPorDespesa(despesa.Id);
 
-            decimal valorTotal = ObterValorDecimal(despesa.Valor);
+            decimal valorTotal = MoedaService.ObterValorDecimal(despesa.Valor);
             decimal valorPago = pagamentos
                 .Where(p => NormalizarEstado(p.Estado) == "paid")
-                .Sum(p => ObterValorDecimal(p.Valor));
+                .Sum(p => MoedaService.ObterValorDecimal(p.Valor));
 
             decimal valorEmFalta = Math.Max(0, valorTotal - valorPago);
 
@@ -81,10 +81,10 @@ namespace GestaoFinanceira
             }
 
             var pagamentos = DespesaPagamentoParcialService.ObterPorDespesa(despesa.Id);
-            decimal valorTotal = ObterValorDecimal(despesa.Valor);
+            decimal valorTotal = MoedaService.ObterValorDecimal(despesa.Valor);
             decimal valorPago = pagamentos
                 .Where(p => NormalizarEstado(p.Estado) == "paid")
-                .Sum(p => ObterValorDecimal(p.Valor));
+                .Sum(p => MoedaService.ObterValorDecimal(p.Valor));
             decimal valorEmFalta = Math.Max(0, valorTotal - valorPago);
 
             if (valor > valorEmFalta)
@@ -134,11 +134,6 @@ namespace GestaoFinanceira
                 return "pending";
 
             return e;
-        }
-
-        private decimal ObterValorDecimal(string? valor)
-        {
-            return MoedaService.ObterValorDecimal(valor ?? "");
         }
 
         private bool TentarObterDecimal(string? texto, out decimal valor)

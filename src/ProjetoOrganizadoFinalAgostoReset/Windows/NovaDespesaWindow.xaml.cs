@@ -287,13 +287,13 @@ namespace GestaoFinanceira
 
             var pagamentos = DespesaPagamentoParcialService.ObterPorDespesa(despesaEditar.Id);
 
-            decimal valorTotal = ObterValorDecimalLocal(despesaEditar.Valor);
+            decimal valorTotal = MoedaService.ObterValorDecimal(despesaEditar.Valor);
 
             string estado = NormalizarEstadoLocal(despesaEditar.Estado);
 
             decimal valorPago = pagamentos
                 .Where(p => NormalizarEstadoLocal(p.Estado) == "paid")
-                .Sum(p => ObterValorDecimalLocal(p.Valor));
+                .Sum(p => MoedaService.ObterValorDecimal(p.Valor));
 
             // fallback para despesas antigas sem pagamentos parciais
             if (estado == "paid" && valorPago <= 0)
@@ -397,11 +397,6 @@ namespace GestaoFinanceira
             return valor;
         }
 
-        private decimal ObterValorDecimalLocal(string valor)
-        {
-            return MoedaService.ObterValorDecimal(valor);
-        }
-
         private string FormatarMoedaLocal(decimal valor)
         {
             return valor.ToString("N2", System.Globalization.CultureInfo.CurrentCulture) + " €";
@@ -448,11 +443,11 @@ namespace GestaoFinanceira
 
             var pagamentos = DespesaPagamentoParcialService.ObterPorDespesa(despesaEditar.Id);
 
-            decimal valorTotal = ObterValorDecimalLocal(despesaEditar.Valor);
+            decimal valorTotal = MoedaService.ObterValorDecimal(despesaEditar.Valor);
 
             decimal valorPago = pagamentos
                 .Where(p => NormalizarEstadoLocal(p.Estado) == "paid")
-                .Sum(p => ObterValorDecimalLocal(p.Valor));
+                .Sum(p => MoedaService.ObterValorDecimal(p.Valor));
 
             decimal valorPendente = Math.Max(0, valorTotal - valorPago);
 
