@@ -77,7 +77,7 @@ namespace GestaoFinanceira
                 return;
             }
 
-            if (!decimal.TryParse(TxtValorObjetivo.Text.Trim().Replace(',', '.'),
+            if (!decimal.TryParse(Services.MoedaService.NormalizarValorEscrito(TxtValorObjetivo.Text),
                                   NumberStyles.Any,
                                   CultureInfo.InvariantCulture,
                                   out var valorObjetivo) ||
@@ -87,7 +87,7 @@ namespace GestaoFinanceira
                 return;
             }
 
-            if (!decimal.TryParse(TxtValorAtual.Text.Trim().Replace(',', '.'),
+            if (!decimal.TryParse(Services.MoedaService.NormalizarValorEscrito(TxtValorAtual.Text),
                                   NumberStyles.Any,
                                   CultureInfo.InvariantCulture,
                                   out var valorAtual) ||

@@ -81,5 +81,19 @@ namespace GestaoFinanceira.Services
             return 0m;
         }
 
+        // Valor escrito pelo utilizador, pronto a ler com a cultura invariante: com vírgula decimal,
+        // ou só com pontos em grupos de três ("1.500"), o ponto separa os milhares; senão é a casa decimal.
+        public static string NormalizarValorEscrito(string texto)
+        {
+            string limpo = texto.Replace("€", "").Replace(" ", "").Trim();
+
+            if (limpo.Contains(',') || Regex.IsMatch(limpo, @"^-?\d{1,3}(\.\d{3})+$"))
+            {
+                limpo = limpo.Replace(".", "");
+            }
+
+            return limpo.Replace(",", ".");
+        }
+
     }
 }
