@@ -184,7 +184,7 @@ namespace GestaoFinanceira
                 Header = CriarCabecalhoPasta(
                     GestaoFinanceira.Services.TraducaoService.Texto("ArquivoDocumentos_PastasAntigas"),
                     ContarFicheirosRecursivo(pastaLocal)),
-                Tag = pastaLocal
+                Tag = null
             };
 
             var pastas = new string[]
@@ -526,11 +526,18 @@ namespace GestaoFinanceira
                 return;
             }
 
-            Process.Start(new ProcessStartInfo
+            try
             {
-                FileName = item.Caminho,
-                UseShellExecute = true
-            });
+                Process.Start(new ProcessStartInfo
+                {
+                    FileName = item.Caminho,
+                    UseShellExecute = true
+                });
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
         }
 
         private void BtnAbrirFicheiro_Click(object sender, RoutedEventArgs e)
