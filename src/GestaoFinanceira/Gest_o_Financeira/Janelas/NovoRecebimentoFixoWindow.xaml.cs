@@ -380,11 +380,7 @@ namespace GestaoFinanceira
                 return "";
             }
 
-            return texto
-                .Replace("€", "")
-                .Replace(" ", "")
-                .Replace(",", ".")
-                .Trim();
+            return MoedaService.NormalizarValorEscrito(texto);
         }
 
         private void BtnGuardar_Click(object sender, RoutedEventArgs e)
