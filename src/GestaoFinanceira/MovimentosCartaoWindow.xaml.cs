@@ -143,12 +143,18 @@ namespace GestaoFinanceira
 
             foreach (var m in movimentos.Where(m => m.TipoMovimentoCodigo == tipoCodigo && m.EstadoCodigo == estadoCodigo))
             {
-                string valorLimpo = (m.Valor ?? "")
+                string valorLimpo = new string((m.Valor ?? "")
                     .Replace("€", "")
                     .Replace("$", "")
                     .Replace("£", "")
-                    .Replace(" ", "")
-                    .Replace(",", ".");
+                    .Where(c => !char.IsWhiteSpace(c)).ToArray());
+
+                int posSeparador = valorLimpo.LastIndexOfAny(new[] { '.', ',' });
+                if (posSeparador >= 0)
+                {
+                    valorLimpo = valorLimpo.Substring(0, posSeparador).Replace(".", "").Replace(",", "")
+                        + "." + valorLimpo.Substring(posSeparador + 1);
+                }
 
                 if (decimal.TryParse(valorLimpo, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out decimal valor))
                 {
