@@ -727,11 +727,12 @@ namespace GestaoFinanceira
                     .Replace("€", "")
                     .Replace("$", "")
                     .Replace("£", "")
+                    .Replace(" ", "")
                     .Trim();
 
             if (!decimal.TryParse(
                     texto,
-                    System.Globalization.NumberStyles.Any,
+                    System.Globalization.NumberStyles.Any & ~System.Globalization.NumberStyles.AllowThousands,
                     AppCulture.CulturaAtual,
                     out decimal valor) &&
                 !decimal.TryParse(
