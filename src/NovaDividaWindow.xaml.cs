@@ -690,7 +690,7 @@ AppIconService.Aplicar(this);
 
             string limpo = texto.Replace("€", "").Replace(" ", "").Trim();
 
-            if (decimal.TryParse(limpo, NumberStyles.Any, AppCulture.CulturaAtual, out decimal resultadoCultura))
+            if (decimal.TryParse(limpo, NumberStyles.Number & ~NumberStyles.AllowThousands, AppCulture.CulturaAtual, out decimal resultadoCultura))
                 return resultadoCultura;
 
             limpo = limpo.Replace(",", ".");
