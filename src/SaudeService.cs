@@ -595,6 +595,10 @@ namespace GestaoFinanceira.Services.Saude
                 .Where(d => NormalizarEstado(d.Estado) == "parcial")
                 .Sum(d => Math.Max(0m, d.Valor - d.ValorPago));
 
+            decimal totalParcialPago = despesas
+                .Where(d => NormalizarEstado(d.Estado) == "parcial")
+                .Sum(d => Math.Min(d.ValorPago, d.Valor));
+
             decimal reembolsosPendentes = reembolsos
                 .Where(r =>
                     NormalizarEstado(r.Estado) == "por_enviar" ||
@@ -623,7 +627,7 @@ namespace GestaoFinanceira.Services.Saude
                     return t.ValorTotalPrevisto > 0 ? t.ValorTotalPrevisto / 12m : 0m;
                 });
 
-            decimal custoMensal = totalPago + totalPendente + totalParcial + medicacaoAtiva + tratamentosAtivos;
+            decimal custoMensal = totalPago + totalPendente + totalParcial + totalParcialPago + medicacaoAtiva + tratamentosAtivos;
 
             int comprovativosEmFalta = despesas.Count(d =>
                 string.IsNullOrWhiteSpace(d.CaminhoComprovativo) &&

@@ -99,7 +99,7 @@ public class PlaneamentoViaturasSaudeTests
 
         SaudeResumoMensal resumo = SaudeService.CalcularResumo(uid, Ciclo);
 
-        Assert.Equal((50m, 0m, 70m, 20m, 120m, 1440m), (resumo.TotalPago, resumo.TotalPendente, resumo.TotalParcial, resumo.ReembolsosPendentes, resumo.CustoMensalPrevisto, resumo.CustoAnualPrevisto));
+        Assert.Equal((50m, 0m, 70m, 20m, 150m, 1800m), (resumo.TotalPago, resumo.TotalPendente, resumo.TotalParcial, resumo.ReembolsosPendentes, resumo.CustoMensalPrevisto, resumo.CustoAnualPrevisto));
         // Comprovativo em falta na despesa paga, reembolso por receber e reserva abaixo do objetivo.
         Assert.Equal((1, 3), (resumo.ComprovativosEmFalta, resumo.AlertasCriticos));
     }
