@@ -331,8 +331,14 @@ namespace GestaoFinanceira.Services
 
             texto = texto
                 .Replace("€", "")
-                .Replace(" ", "")
-                .Replace(",", ".");
+                .Replace(" ", "");
+
+            if (texto.Contains(','))
+            {
+                texto = texto
+                    .Replace(".", "")
+                    .Replace(",", ".");
+            }
 
             if (decimal.TryParse(
                 texto,
