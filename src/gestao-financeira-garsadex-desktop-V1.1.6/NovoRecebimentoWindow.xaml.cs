@@ -587,11 +587,7 @@ namespace GestaoFinanceira
             if (string.IsNullOrWhiteSpace(texto))
                 return "";
 
-            return texto
-                .Replace("€", "")
-                .Replace(" ", "")
-                .Replace(",", ".")
-                .Trim();
+            return MoedaService.NormalizarValorEscrito(texto);
         }
 
         private void BtnAnexarComprovativo_Click(object sender, RoutedEventArgs e)
