@@ -123,7 +123,7 @@ namespace GestaoFinanceira
         {
             TxtErro.Visibility = Visibility.Collapsed;
 
-            string valorTexto = TxtValorLiquidar.Text.Replace(',', '.');
+            string valorTexto = MoedaService.NormalizarValorEscrito(TxtValorLiquidar.Text);
 
             if (!decimal.TryParse(
                     valorTexto,

@@ -29,7 +29,7 @@ namespace GestaoFinanceira
         {
             TxtErro.Visibility = Visibility.Collapsed;
 
-            if (!decimal.TryParse(TxtValor.Text.Trim().Replace(',', '.'),
+            if (!decimal.TryParse(Services.MoedaService.NormalizarValorEscrito(TxtValor.Text),
                 NumberStyles.Any, CultureInfo.InvariantCulture, out decimal valor) || valor <= 0)
             {
                 MostrarErro("Introduz um valor válido superior a zero.");

@@ -395,7 +395,7 @@ namespace GestaoFinanceira
             }
 
             if (!decimal.TryParse(
-                    TxtValor.Text.Replace(',', '.'),
+                    MoedaService.NormalizarValorEscrito(TxtValor.Text),
                     NumberStyles.Any,
                     CultureInfo.InvariantCulture,
                     out decimal valor) || valor <= 0)

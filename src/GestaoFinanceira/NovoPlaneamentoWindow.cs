@@ -439,7 +439,7 @@ namespace GestaoFinanceira
                 return;
             }
 
-            if (!decimal.TryParse(valorPrevistoMensal.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out decimal valorPrevistoMensalDecimal) || valorPrevistoMensalDecimal < 0)
+            if (!decimal.TryParse(MoedaService.NormalizarValorEscrito(valorPrevistoMensal), NumberStyles.Any, CultureInfo.InvariantCulture, out decimal valorPrevistoMensalDecimal) || valorPrevistoMensalDecimal < 0)
             {
                 MostrarErro(TraducaoService.Texto("Msg_ValorPrevistoMensalValido"));
                 return;
@@ -448,7 +448,7 @@ namespace GestaoFinanceira
             decimal limiteMensalDecimal = 0;
             if (tipoObjetivo != "min_goal")
             {
-                if (!decimal.TryParse(limiteMensal.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out limiteMensalDecimal) || limiteMensalDecimal < 0)
+                if (!decimal.TryParse(MoedaService.NormalizarValorEscrito(limiteMensal), NumberStyles.Any, CultureInfo.InvariantCulture, out limiteMensalDecimal) || limiteMensalDecimal < 0)
                 {
                     MostrarErro(TraducaoService.Texto("Msg_LimiteMensalValido"));
                     return;

@@ -718,11 +718,7 @@ namespace GestaoFinanceira
             if (string.IsNullOrWhiteSpace(texto))
                 return "";
 
-            return texto
-                .Replace("€", "")
-                .Replace(" ", "")
-                .Replace(",", ".")
-                .Trim();
+            return MoedaService.NormalizarValorEscrito(texto);
         }
 
         private void BtnGuardar_Click(object sender, RoutedEventArgs e)

@@ -450,7 +450,7 @@ namespace GestaoFinanceira
             if (tipoCodigo == "credit")
             {
                 if (!decimal.TryParse(
-                    LimparMoedaParaInput(TxtPlafondTotal.Text).Replace(",", "."),
+                    MoedaService.NormalizarValorEscrito(LimparMoedaParaInput(TxtPlafondTotal.Text)),
                     System.Globalization.NumberStyles.Any,
                     System.Globalization.CultureInfo.InvariantCulture,
                     out decimal plafond)
