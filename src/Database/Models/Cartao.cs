@@ -311,8 +311,10 @@ namespace GestaoFinanceira
 
             texto = texto
                 .Replace("€", "")
-                .Replace(" ", "")
-                .Replace(",", ".");
+                .Replace(" ", "");
+
+            if (texto.Contains(','))
+                texto = texto.Replace(".", "").Replace(",", ".");
 
             if (decimal.TryParse(
                 texto,

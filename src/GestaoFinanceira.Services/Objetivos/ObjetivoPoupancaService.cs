@@ -168,7 +168,8 @@ namespace GestaoFinanceira.Services
                 return resultado;
             }
 
-            texto = texto.Replace(",", ".");
+            if (texto.Contains(','))
+                texto = texto.Replace(".", "").Replace(",", ".");
 
             if (decimal.TryParse(texto, NumberStyles.Any, CultureInfo.InvariantCulture, out resultado))
             {
