@@ -125,15 +125,15 @@ namespace GestaoFinanceira
 
         private string NormalizarEstado(string? estado)
         {
-            string e = (estado ?? "").Trim();
+            string estadoLimpo = (estado ?? "").Trim();
 
-            if (e.Equals("paid", StringComparison.OrdinalIgnoreCase) || e.Equals("Pago", StringComparison.OrdinalIgnoreCase) || e.Equals("paid", StringComparison.OrdinalIgnoreCase))
+            if (estadoLimpo.Equals("paid", StringComparison.OrdinalIgnoreCase) || estadoLimpo.Equals("Pago", StringComparison.OrdinalIgnoreCase))
                 return "paid";
 
-            if (e.Equals("pending", StringComparison.OrdinalIgnoreCase) || e.Equals("Pendente", StringComparison.OrdinalIgnoreCase) || e.Equals("pending", StringComparison.OrdinalIgnoreCase))
+            if (estadoLimpo.Equals("pending", StringComparison.OrdinalIgnoreCase) || estadoLimpo.Equals("Pendente", StringComparison.OrdinalIgnoreCase))
                 return "pending";
 
-            return e;
+            return estadoLimpo;
         }
 
         private bool TentarObterDecimal(string? texto, out decimal valor)

@@ -54,9 +54,9 @@ namespace GestaoFinanceira.Services
                         dataTexto,
                         AppCulture.CulturaAtual,
                         DateTimeStyles.None,
-                        out var dataColturaAtual))
+                        out var dataCulturaAtual))
                 {
-                    return dataColturaAtual.ToString("g", AppCulture.CulturaAtual);
+                    return dataCulturaAtual.ToString("g", AppCulture.CulturaAtual);
                 }
 
                 if (DateTime.TryParse(
