@@ -37,7 +37,6 @@ namespace GestaoFinanceira
             get
             {
                 return TemComprovativo
-                    || string.Equals(Estado, "paid", StringComparison.OrdinalIgnoreCase)
                     || string.Equals(Estado, "paid", StringComparison.OrdinalIgnoreCase);
             }
         }

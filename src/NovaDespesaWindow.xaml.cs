@@ -374,15 +374,13 @@ namespace GestaoFinanceira
 
             if (valor.Equals("paid", StringComparison.OrdinalIgnoreCase) ||
                 valor.Equals("Pago", StringComparison.OrdinalIgnoreCase) ||
-                valor.Equals("Paga", StringComparison.OrdinalIgnoreCase) ||
-                valor.Equals("paid", StringComparison.OrdinalIgnoreCase))
+                valor.Equals("Paga", StringComparison.OrdinalIgnoreCase))
             {
                 return "paid";
             }
 
             if (valor.Equals("pending", StringComparison.OrdinalIgnoreCase) ||
-                valor.Equals("Pendente", StringComparison.OrdinalIgnoreCase) ||
-                valor.Equals("pending", StringComparison.OrdinalIgnoreCase))
+                valor.Equals("Pendente", StringComparison.OrdinalIgnoreCase))
             {
                 return "pending";
             }
@@ -1076,21 +1074,18 @@ namespace GestaoFinanceira
             if (metodo == "credit_card")
             {
                 return tipoCartaoNormalizado == "credit_card"
-                    || metodoAssociadoNormalizado == "credit_card"
                     || metodoAssociadoNormalizado == "credit_card";
             }
 
             if (metodo == "bank_card")
             {
                 return tipoCartaoNormalizado == "bank_card"
-                    || metodoAssociadoNormalizado == "bank_card"
                     || metodoAssociadoNormalizado == "bank_card";
             }
 
             if (metodo == "meal_card")
             {
                 return tipoCartaoNormalizado == "meal_card"
-                    || metodoAssociadoNormalizado == "meal_card"
                     || metodoAssociadoNormalizado == "meal_card";
             }
 
