@@ -40,7 +40,7 @@ namespace GestaoFinanceira
             AtualizarPainelCartaoCredito();
         }
 
-        // 🔥 NOVO CONSTRUTOR — EDIÇÃO
+        // Construtor de edição
         public NovoCartaoWindow(Cartao cartaoExistente)
         {
             InitializeComponent();

@@ -228,9 +228,8 @@ namespace GestaoFinanceira.Services
         /// limpa esse campo legado quando o comprovativo removido era exatamente esse caminho.
         ///
         /// Nota:
-        /// como foi pedido manter os campos antigos sem eliminar a lógica legada,
-        /// deixamos o CaminhoFatura a vazio e os campos NomeFatura/ComprovativoDispensado
-        /// apenas quando existirem na tabela Despesas.
+        /// os campos antigos mantêm-se: o CaminhoFatura fica vazio e os campos NomeFatura/ComprovativoDispensado
+        /// só são limpos quando existirem na tabela Despesas.
         /// </summary>
         private static void LimparCamposAntigosDespesaSeNecessario(
             SqliteConnection connection,
@@ -342,9 +341,8 @@ namespace GestaoFinanceira.Services
         }
 
         /// <summary>
-        /// Esta função foi mantida por compatibilidade em várias partes do projeto.
-        /// No novo sistema não vamos mexer nos campos antigos da despesa.
-        /// Ela apenas regista a nova fatura como um comprovativo adicional, caso o caminho ainda não exista.
+        /// Não mexe nos campos antigos da despesa:
+        /// apenas regista a nova fatura como um comprovativo adicional, caso o caminho ainda não exista.
         /// </summary>
         public static void SincronizarFaturaAntigaComoComprovativo(int despesaId, string caminhoFatura, string nomeFatura)
         {
@@ -392,8 +390,7 @@ namespace GestaoFinanceira.Services
         }
 
         /// <summary>
-        /// Atalho útil para as próximas fases:
-        /// adiciona um novo ficheiro como comprovativo de uma despesa existente.
+        /// Adiciona um novo ficheiro como comprovativo de uma despesa existente.
         /// </summary>
         public static void AdicionarNovoComprovativoAPartirDeFicheiro(int despesaId, string caminhoOrigem, string nomeOriginal)
         {
